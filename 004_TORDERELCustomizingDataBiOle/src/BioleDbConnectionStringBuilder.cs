@@ -123,7 +123,9 @@ namespace TORDEREL.Customizing.Data.BiOle
         /// <summary>
         /// CRW-Zugriff mit BILA2
         /// </summary>
-        BILANZ
+        BILANZ,
+        Buchhaltung = FIBU,
+        Original = FIBU
     }
 
 }

@@ -144,6 +144,14 @@ namespace TORDEREL.Customizing
         }
 
         /// <summary>
+        /// Tells whether a table belongs to this connection's database; the base knows none.
+        /// </summary>
+        public virtual bool HasTable(CrwDataTable inTable)
+        {
+            return false;
+        }
+
+        /// <summary>
         /// Hands out the wrapped connection itself, which is null after Dispose; converting a null
         /// wrapper throws NullReferenceException.
         /// </summary>
