@@ -12,7 +12,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using System.Drawing.Imaging;
-using MsgBoxLib;
+using MsgBoxLib = Tools.MsgBoxLib;
 
 namespace Buchungsinfo {
     # region class Tools
