@@ -18,7 +18,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Reflection;
 using TORDEREL.BEDI;
-using TORDEREL.Customizing.Basis;
+using TORDEREL.Customizing;
 using System.Text.RegularExpressions;
 
 namespace Logik
