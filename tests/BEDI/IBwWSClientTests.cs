@@ -1,0 +1,143 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using BelegService;
+using TORDEREL.BEDI;
+using Xunit;
+
+namespace Tests.BEDI {
+    /// <summary>
+    /// Starts the receipt web-service stand-in over tests/BEDI/data/belege.xml on the port of the
+    /// test assembly's defaultProxy (which leads the client to it) and puts the card certificate
+    /// into the reader.
+    /// </summary>
+    public class BelegServiceFixture : IDisposable {
+        public readonly BelegServiceHost Host;
+        public readonly String CardFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BEDI", "data", "karte.cer");
+
+        public BelegServiceFixture() {
+            Environment.SetEnvironmentVariable("DVCCSA_ZERTIFIKAT", CardFile);
+            Host = new BelegServiceHost(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BEDI", "data", "belege.xml"),
+                WebRequest.DefaultWebProxy.GetProxy(new Uri(IBwWSClientTests.ServiceUrl)).Port);
+            Host.Start();
+        }
+
+        public void Dispose() {
+            Host.Stop();
+        }
+    }
+
+    [Collection("BelegService")]
+    public class IBwWSClientTests : IClassFixture<BelegServiceFixture> {
+        private const String Berater = "29098";
+        private const String Mandant = "10001";
+        private const String Gebucht = "3F2504E0-4F89-11D3-9A0C-0305E82C3301";
+        private const String Ungebucht = "1B4E28BA-2FA1-11D2-883F-0016D3CCA427";
+        private const String Papierkorb = "6FA459EA-EE8A-3CA4-894E-DB77E160355E";
+        private const String Geloescht = "886313E1-3B8A-5372-9B90-0C9AEE199E5D";
+        private const String Unbekannt = "00000000-0000-0000-0000-0000000000AA";
+        internal const String ServiceUrl = "http://ws.vendor.example/ibwWS2/services/IbwWSService";
+        private const String MovedUrl = "http://ws2.vendor.example/ibwWS2/services/IbwWSService";
+
+        private readonly BelegServiceFixture m_fixture;
+
+        public IBwWSClientTests(BelegServiceFixture fixture) {
+            m_fixture = fixture;
+        }
+
+        [Fact]
+        public void Job1_CheckedBelegeAndMissingIds() {
+            IBwWSClient client = new IBwWSClient();
+            var checkedBelege = client.getCheckedBelege(Berater, Mandant, new[] { Gebucht, Ungebucht, Papierkorb, Geloescht, Unbekannt });
+
+            Assert.Equal(new[] { Geloescht }, checkedBelege["GELOESCHT"]);
+            Assert.Equal(new[] { Papierkorb }, checkedBelege["PAPIERKORB"]);
+            Assert.Equal(new[] { Ungebucht }, checkedBelege["UNGEBUCHT"]);
+            Assert.Equal(new[] { Unbekannt }, client.getNichtvorhandeneBelegIds(Berater, Mandant, new[] { Gebucht, Unbekannt }));
+            // All known: the service answers one empty string, which the client returns as null.
+            Assert.Null(client.getNichtvorhandeneBelegIds(Berater, Mandant, new[] { Gebucht, Papierkorb }));
+        }
+
+        [Fact]
+        public void Job2_SetBelegInfoThenGetBelegInfo_MandantenAndTypen() {
+            IBwWSClient client = new IBwWSClient();
+            String guid = Guid.NewGuid().ToString().ToUpperInvariant();
+
+            Assert.True(client.setBelegInfo(Berater, Mandant, new[] { new TOWSBeleg { guid = guid, belegtyp = "Kasse", status = "gebucht" } }));
+            TOWSBeleg beleg = Assert.Single(client.getBelegInfo(Berater, Mandant, new[] { guid, Unbekannt }));
+            Assert.Equal(guid, beleg.guid);
+            Assert.Equal("Kasse", beleg.belegtyp);
+            Assert.Equal("gebucht", beleg.status);
+
+            TOBelegMandant[] mandanten = client.getBelegMandanten();
+            Assert.Contains(mandanten, m => m.berater == Berater && m.mandant == Mandant && m.name == "Mustermann Bau GmbH");
+            Assert.Equal(new[] { "Rechnungseingang", "Kasse" }, client.getBelegTypen(Berater, Mandant));
+        }
+
+        [Fact]
+        public void Job3_CheckVersionAndProxy() {
+            Assert.True(new IBwWSClient().checkVersion("1.5.0.0"));
+            Assert.False(new IBwWSClient().checkVersion("1.4.9.0"));
+            Assert.True(new IBwWSClient().checkProxy("", "benutzer", "kennwort"));
+        }
+
+        [Fact]
+        public void Job4_ServiceFaultCodes() {
+            IBwWSClient client = new IBwWSClient();
+            BEDIHttpException e = Assert.Throws<BEDIHttpException>(() => client.getBelegTypen(Berater, "99"));
+            Assert.Equal("Mandant 99 des Beraters 29098 ist nicht bekannt. Fehlercode: 12", e.Message);
+            // Code 0 is no error: the call returns without a result.
+            Assert.Null(client.getBelegTypen(Berater, "10003"));
+        }
+
+        [Fact]
+        public void Job5_RedirectFollowedOnceThenCached() {
+            ((Hashtable)typeof(HttpRedirectionManager).GetField("uriRedirections", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            int start = m_fixture.Host.Anfragen.Count;
+
+            new IBwWSClient().getBelegMandanten();
+            new IBwWSClient().getBelegMandanten();
+
+            Assert.Equal(new[] { "GET " + ServiceUrl, "POST " + MovedUrl, "POST " + MovedUrl }, m_fixture.Host.Anfragen.Skip(start));
+        }
+
+        [Fact]
+        public void Job6_SmartCard() {
+            IBwWSClient client = new IBwWSClient();
+            client.getBelegMandanten();
+            Object ws = typeof(IBwWSClient).GetField("ws", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+            var certificates = (X509CertificateCollection)ws.GetType().GetProperty("ClientCertificates").GetValue(ws);
+            Assert.Equal(new X509Certificate(m_fixture.CardFile).GetCertHashString(), Assert.Single(certificates.Cast<X509Certificate>()).GetCertHashString());
+
+            Environment.SetEnvironmentVariable("DVCCSA_ZERTIFIKAT", null);
+            try {
+                BEDIHttpException e = Assert.Throws<BEDIHttpException>(() => new IBwWSClient().getBelegTypen(Berater, Mandant));
+                Assert.Contains(MessageIDs.IoNoCertificate, e.Message);
+            }
+            finally {
+                Environment.SetEnvironmentVariable("DVCCSA_ZERTIFIKAT", m_fixture.CardFile);
+            }
+        }
+
+        [Fact]
+        public void Job7_ExceptionsAndAddressesLogged() {
+            String log = Path.Combine(Path.GetTempPath(), "BediWS.log");
+            long start = File.Exists(log) ? new FileInfo(log).Length : 0;
+
+            new IBwWSClient().getBelegMandanten();
+            Assert.Throws<BEDIHttpException>(() => new IBwWSClient().getBelegTypen("4711", Mandant));
+
+            String written;
+            using(FileStream fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
+                fs.Seek(start, SeekOrigin.Begin);
+                written = new StreamReader(fs).ReadToEnd();
+            }
+            Assert.Contains(MovedUrl + "--> getBelegMandanten()", written);
+            Assert.Contains("Berater 4711 ist nicht bekannt. Fehlercode: 11", written);
+        }
+    }
+}
