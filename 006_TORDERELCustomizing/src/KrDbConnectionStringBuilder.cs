@@ -260,7 +260,7 @@ namespace TORDEREL.Customizing
         public override bool Equals(object obj)
         {
             var builder = obj as KrDbConnectionStringBuilder;
-            if (builder == null)
+            if ((object)builder == null)
             {
                 return false;
             }

@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
+using Xunit;
+
+namespace Tests.Customizing
+{
+    public class CrwProjectTests
+    {
+        private static readonly string BaseDir = AppDomain.CurrentDomain.BaseDirectory;
+
+        [Fact]
+        public void StartParameter_DateForm_TakesVersionAndPathsFromConfigDB()
+        {
+            var p = new TestProject("CRW00082", "100,20,20230701,/daten/import,X");
+
+            Assert.Equal(100, p.Berater);
+            Assert.Equal(20, p.Mandant);
+            Assert.True(p.isProBestand);
+            Assert.Equal(new DateTime(2023, 7, 1), p.BeginnWJ);
+            Assert.Equal(2023, p.Jahr);
+            Assert.Equal("/daten/import", p.ImportPfad);
+            Assert.Equal("X", p.Parameter);
+            Assert.Equal("1.5", p.Version);
+            Assert.Equal(Path.Combine(BaseDir, "crw00082/"), p.ProgrammPfad);
+            Assert.Equal(Path.Combine(BaseDir, "crw00082/konfig/"), p.KonfigPfad);
+            Assert.Equal(Path.Combine(BaseDir, "crw00082/daten/"), p.DatenPfad);
+            Assert.Equal(Path.Combine(BaseDir, "crw00082/log/"), p.LogPfad);
+        }
+
+        [Fact]
+        public void StartParameter_YearForm_IsNoProBestand()
+        {
+            var p = new TestProject("CRW00082", "100,20,5,/daten/import");
+
+            Assert.False(p.isProBestand);
+            Assert.Equal(5, p.Jahr);
+            Assert.Equal(default(DateTime), p.BeginnWJ);
+            Assert.Equal("", p.Parameter);
+            Assert.Equal("100,20,5,/daten/import", p.BMJPfad);
+        }
+
+        [Fact]
+        public void UnreadableConfigDBEntry_FallsBackToProgramFolder()
+        {
+            // The entry has no LogPath, so reading it fails and the catch takes over.
+            var p = new TestProject("CRW09999", "100,20,5,/daten/import");
+
+            Assert.Equal("1.1", p.Version);
+            Assert.Equal(BaseDir, p.ProgrammPfad);
+            Assert.Equal(BaseDir, p.KonfigPfad);
+            Assert.Equal(BaseDir, p.DatenPfad);
+            Assert.Equal(BaseDir, p.LogPfad);
+        }
+
+        [Fact]
+        public void StartParameter_Invalid_Throws()
+        {
+            Assert.Throws<Exception>(() => new TestProject("", "100,20,5,/daten/import"));
+            Assert.Throws<IndexOutOfRangeException>(() => new TestProject("CRW00082", "100,20,5"));
+            Assert.Throws<FormatException>(() => new TestProject("CRW00082", "A,20,5,/daten/import"));
+        }
+
+        /// <summary>
+        /// xunit runs the tests in an AppDomain without an entry assembly, and OBPfad reads the entry
+        /// assembly's folder: start a minimal program in this domain first, as the program's start would.
+        /// </summary>
+        private static void StartEntryAssembly()
+        {
+            if (Assembly.GetEntryAssembly() != null)
+            {
+                return;
+            }
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            AssemblyBuilder ab = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("CrwStart"), AssemblyBuilderAccess.Save, dir);
+            TypeBuilder tb = ab.DefineDynamicModule("CrwStart", "CrwStart.exe").DefineType("Start", TypeAttributes.Public);
+            MethodBuilder main = tb.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), Type.EmptyTypes);
+            main.GetILGenerator().Emit(OpCodes.Ret);
+            tb.CreateType();
+            ab.SetEntryPoint(main, PEFileKinds.ConsoleApplication);
+            ab.Save("CrwStart.exe");
+            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(dir, "CrwStart.exe"));
+        }
+
+        [Fact]
+        public void OBPfad_ComesFromContextServer()
+        {
+            StartEntryAssembly();
+            var p = new TestProject("CRW00082", "100,20,20230701,/daten/import\\");
+
+            Assert.Equal(Path.Combine("/daten/import", "100", "20", "2023") + "\\", p.OBPfad);
+        }
+    }
+}
