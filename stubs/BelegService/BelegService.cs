@@ -10,7 +10,8 @@
  * Start as a program:  mono BelegService.exe <receipt store file> [port]
  * Start in-process:    using (var host = new BelegService.BelegServiceHost(file)) { host.Start(); ... }
  * (Tests that start it put their class into the xunit collection "BelegService", so that only
- * one listener holds the port at a time.)
+ * one listener holds the port at a time. The client also needs a card: the environment variable
+ * DVCCSA_ZERTIFIKAT names its certificate file, see stubs/native/DVCCSABase002.c.)
  *
  * RECEIPT STORE FORMAT (sample: stubs/data/belege.xml)
  * <belegstore>

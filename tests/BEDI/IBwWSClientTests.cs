@@ -92,6 +92,8 @@ namespace Tests.BEDI {
             Assert.Equal("Mandant 99 des Beraters 29098 ist nicht bekannt. Fehlercode: 12", e.Message);
             // Code 0 is no error: the call returns without a result.
             Assert.Null(client.getBelegTypen(Berater, "10003"));
+            // A detail without code reaches the caller whole.
+            Assert.Equal("Wartungsarbeiten", Assert.Throws<BEDIHttpException>(() => client.getBelegTypen(Berater, "10004")).Message);
         }
 
         [Fact]
@@ -117,6 +119,7 @@ namespace Tests.BEDI {
             try {
                 BEDIHttpException e = Assert.Throws<BEDIHttpException>(() => new IBwWSClient().getBelegTypen(Berater, Mandant));
                 Assert.Contains(MessageIDs.IoNoCertificate, e.Message);
+                Assert.False(new IBwWSClient().checkProxy("", "benutzer", "kennwort"));
             }
             finally {
                 Environment.SetEnvironmentVariable("DVCCSA_ZERTIFIKAT", m_fixture.CardFile);
