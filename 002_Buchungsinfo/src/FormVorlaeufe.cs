@@ -1,9 +1,9 @@
 /*
  * Auswahl der Vorläufe (Stapel): listet dtVorlaeufe in einer nach Spalten sortierbaren ListView.
  * Der Benutzer hakt Stapel an und startet die Prüfung: Versionsprüfung beim Webservice (bei
- * fehlender Proxy-Anmeldung mit ProxyInfo), Belegverweise lesen und prüfen, Buchungen lesen und
- * analysieren, dann FormBuchungen mit dem Ergebnis. Lage und Größe des Fensters werden in den
- * Vorlaeufe-Einstellungen gemerkt.
+ * fehlender Proxy-Anmeldung mit ProxyInfo), Buchungen und ihre Belegverweise lesen, die Belege
+ * prüfen und die Buchungen analysieren, dann FormBuchungen mit dem Ergebnis. Lage und Größe des
+ * Fensters werden in den Vorlaeufe-Einstellungen gemerkt.
  */
 using System;
 using System.Collections.Generic;
@@ -101,18 +101,19 @@ namespace Buchungsinfo
             string fehler = null;
             try
             {
-                Program.frmStatus.updateStatus(this, CurrentDialog.VorlaeufeView, "Belegverweise werden gelesen ...");
-                success = konsistenzpruefung.readBelegIDs(vorlNrArray);
+                // Die Buchungen zuerst: im Pro-Bestand werden die Belegverweise je Buchung gelesen.
+                Program.frmStatus.updateStatus(this, CurrentDialog.VorlaeufeView, "Buchungen werden gelesen ...");
+                success = konsistenzpruefung.readBuchungen(stapelIdArray);
 
+                if (success)
+                {
+                    Program.frmStatus.updateStatus(this, CurrentDialog.VorlaeufeView, "Belegverweise werden gelesen ...");
+                    success = konsistenzpruefung.readBelegIDs(vorlNrArray);
+                }
                 if (success)
                 {
                     Program.frmStatus.updateStatus(this, CurrentDialog.VorlaeufeView, "Belege werden in Belege online geprüft ...");
                     success = konsistenzpruefung.checkBelegIDs(this);
-                }
-                if (success)
-                {
-                    Program.frmStatus.updateStatus(this, CurrentDialog.VorlaeufeView, "Buchungen werden gelesen ...");
-                    success = konsistenzpruefung.readBuchungen(stapelIdArray);
                 }
                 if (success)
                 {
