@@ -1,10 +1,11 @@
 /*
  * Prints the visible columns and rows of a DataGridView, one page per DrawDataGridView call, inside
- * the margins of the PrintDocument's page settings. The columns keep their proportions and are scaled
- * to the printable width. The front page starts with the title and subtitle (when withTitle is set),
- * the following pages with the header text, which the front page shows only when
- * withHeaderOnFrontPage is set. Each page repeats the column headers and, with paging, ends with the
- * page number. DrawDataGridView returns true while rows remain for another page.
+ * the margins of the PrintDocument's page settings (hundredths of an inch, the unit of the print
+ * Graphics). The columns keep their proportions and are scaled to the printable width. The front
+ * page starts with the title and subtitle (when withTitle is set), the following pages with the
+ * header text, which the front page shows only when withHeaderOnFrontPage is set. Each page repeats
+ * the column headers and, with paging, ends with the page number. DrawDataGridView returns true
+ * while rows remain for another page.
  */
 using System;
 using System.Collections.Generic;
@@ -34,6 +35,11 @@ namespace Printing
         /// <summary>Index of the next grid row to print.</summary>
         private int m_currentRow;
         private int m_pageNumber;
+        /// <summary>
+        /// Rows are as high as their measured text, so no clipping is needed; a clip to the layout
+        /// rectangle also loses the following texts on Mono's print Graphics.
+        /// </summary>
+        private readonly StringFormat m_cellFormat = new StringFormat(StringFormatFlags.NoClip);
         #endregion
 
         public DataGridViewPrinter(DataGridView grid, PrintDocument printDocument, string headerText,
@@ -61,9 +67,16 @@ namespace Printing
         /// </summary>
         public bool DrawDataGridView(Graphics g)
         {
+            // The page settings can be read only with a valid printer; without one (drawing into a
+            // bitmap) the whole surface of the Graphics is the page.
+            RectangleF area = g.VisibleClipBounds;
             PageSettings page = m_printDocument.DefaultPageSettings;
-            RectangleF area = RectangleF.FromLTRB(page.Bounds.Left + page.Margins.Left, page.Bounds.Top + page.Margins.Top,
-                page.Bounds.Right - page.Margins.Right, page.Bounds.Bottom - page.Margins.Bottom);
+            if (page.PrinterSettings.IsValid)
+            {
+                Size paper = page.Landscape ? new Size(page.PaperSize.Height, page.PaperSize.Width) : new Size(page.PaperSize.Width, page.PaperSize.Height);
+                area = RectangleF.FromLTRB(page.Margins.Left, page.Margins.Top,
+                    paper.Width - page.Margins.Right, paper.Height - page.Margins.Bottom);
+            }
             Font cellFont = m_grid.DefaultCellStyle.Font ?? m_grid.Font;
             Font headFont = m_grid.ColumnHeadersDefaultCellStyle.Font ?? m_grid.Font;
             m_pageNumber++;
@@ -89,12 +102,15 @@ namespace Printing
             // Visible columns in display order, scaled to the printable width.
             List<DataGridViewColumn> columns = new List<DataGridViewColumn>();
             float gridWidth = 0;
-            for (DataGridViewColumn col = m_grid.Columns.GetFirstColumn(DataGridViewElementStates.Visible); col != null;
-                col = m_grid.Columns.GetNextColumn(col, DataGridViewElementStates.Visible, DataGridViewElementStates.None))
+            foreach (DataGridViewColumn col in m_grid.Columns)
             {
-                columns.Add(col);
-                gridWidth += col.Width;
+                if (col.Visible)
+                {
+                    columns.Add(col);
+                    gridWidth += col.Width;
+                }
             }
+            columns.Sort((a, b) => a.DisplayIndex.CompareTo(b.DisplayIndex));
             float[] widths = new float[columns.Count];
             string[] texts = new string[columns.Count];
             for (int i = 0; i < columns.Count; i++)
@@ -142,7 +158,7 @@ namespace Printing
             {
                 return 0;
             }
-            using (StringFormat format = new StringFormat())
+            using (StringFormat format = new StringFormat(StringFormatFlags.NoClip))
             using (Brush brush = new SolidBrush(color))
             {
                 format.Alignment = alignment;
@@ -172,7 +188,7 @@ namespace Printing
                 {
                     g.FillRectangle(Brushes.LightGray, cell);
                 }
-                g.DrawString(texts[i], font, Brushes.Black, RectangleF.Inflate(cell, -2, -2));
+                g.DrawString(texts[i], font, Brushes.Black, RectangleF.Inflate(cell, -2, -2), m_cellFormat);
                 if (m_renderCellBorders)
                 {
                     g.DrawRectangle(Pens.Black, cell.X, cell.Y, cell.Width, cell.Height);
