@@ -63,34 +63,47 @@ namespace Tests.Customizing
         }
 
         /// <summary>
-        /// xunit runs the tests in an AppDomain without an entry assembly, and OBPfad reads the entry
-        /// assembly's folder: start a minimal program in this domain first, as the program's start would.
+        /// Reads OBPfad in an AppDomain of its own that a minimal program has started: xunit's domain
+        /// has no entry assembly, whose folder OBPfad reads.
         /// </summary>
-        private static void StartEntryAssembly()
+        public class OBPfadRunner : MarshalByRefObject
         {
-            if (Assembly.GetEntryAssembly() != null)
+            public string OBPfad(string sParameter)
             {
-                return;
+                return new TestProject("CRW00082", sParameter).OBPfad;
             }
+        }
+
+        private static string OBPfadFromStartedProgram(string sParameter)
+        {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
             AssemblyBuilder ab = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("CrwStart"), AssemblyBuilderAccess.Save, dir);
             TypeBuilder tb = ab.DefineDynamicModule("CrwStart", "CrwStart.exe").DefineType("Start", TypeAttributes.Public);
             MethodBuilder main = tb.DefineMethod("Main", MethodAttributes.Public | MethodAttributes.Static, typeof(void), Type.EmptyTypes);
             main.GetILGenerator().Emit(OpCodes.Ret);
             tb.CreateType();
             ab.SetEntryPoint(main, PEFileKinds.ConsoleApplication);
+            Directory.CreateDirectory(dir);
             ab.Save("CrwStart.exe");
-            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(dir, "CrwStart.exe"));
+
+            AppDomain domain = AppDomain.CreateDomain("OBPfad", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(Path.Combine(dir, "CrwStart.exe"));
+                var runner = (OBPfadRunner)domain.CreateInstanceAndUnwrap(typeof(OBPfadRunner).Assembly.FullName, typeof(OBPfadRunner).FullName);
+                return runner.OBPfad(sParameter);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
         }
 
         [Fact]
         public void OBPfad_ComesFromContextServer()
         {
-            StartEntryAssembly();
-            var p = new TestProject("CRW00082", "100,20,20230701,/daten/import\\");
-
-            Assert.Equal(Path.Combine("/daten/import", "100", "20", "2023") + "\\", p.OBPfad);
+            Assert.Equal(Path.Combine("/daten/import", "100", "20", "2023") + "\\",
+                OBPfadFromStartedProgram("100,20,20230701,/daten/import\\"));
         }
     }
 }
