@@ -79,7 +79,7 @@ namespace Torderel.Bridalio.SystemComponents.ServiceProvider.Interface
             m_Client = (string)ctx.Element("Client");
             m_WjBegin = (string)ctx.Element("WjBegin");
 
-            string file = ConfigurationManager.AppSettings["ServiceProvider.DataFile"];
+            string file = setting("ServiceProvider.DataFile");
             if (String.IsNullOrEmpty(file))
             {
                 throw new InvalidOperationException("ServiceProvider.DataFile ist nicht gesetzt.");
@@ -90,6 +90,23 @@ namespace Torderel.Bridalio.SystemComponents.ServiceProvider.Interface
         public void Close()
         {
             m_Data = null;
+        }
+
+        /// <summary>
+        /// Under Mono, ConfigurationManager answers from System.Web's configuration once a SOAP
+        /// client has touched it, and then no longer finds the program's appSettings; the
+        /// program's .config file is then read directly.
+        /// </summary>
+        private static string setting(string key)
+        {
+            string value = ConfigurationManager.AppSettings[key];
+            string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            if (value == null && File.Exists(config))
+            {
+                value = XDocument.Load(config).Root.Elements("appSettings").Elements("add")
+                    .Where(a => (string)a.Attribute("key") == key).Select(a => (string)a.Attribute("value")).FirstOrDefault();
+            }
+            return value;
         }
 
         public void Dispose()
