@@ -155,14 +155,15 @@ namespace Beleginfo
         }
 
         /// <summary>
-        /// Folder of this assembly, or "" when it cannot be found.
+        /// Folder this assembly was loaded from (also when the runtime shadow-copies it), or "" when
+        /// it cannot be found.
         /// </summary>
         internal static string getCurrentDir()
         {
             string strRet = "";
             try
             {
-                strRet = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                strRet = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
             }
             catch
             {
