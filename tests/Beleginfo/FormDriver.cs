@@ -7,9 +7,9 @@ namespace Tests.Beleginfo
 {
     /// <summary>
     /// Runs a call of the control while a timer of the test thread (it ticks inside every modal
-    /// loop) plays the user: each step waits for the newest visible form it matches and acts on it
-    /// once per showing. A form still open after the last step or after 60 s is closed, so no test
-    /// hangs on a dialog; Failed then says so.
+    /// loop) plays the user: each step waits for the newest visible form of this thread it matches
+    /// and acts on it once per showing. A form still open after the last step or after 60 s is
+    /// closed, so no test hangs on a dialog; Failed then says so.
     /// </summary>
     internal sealed class FormDriver
     {
@@ -35,7 +35,7 @@ namespace Tests.Beleginfo
             {
                 timer.Tick += (s, e) =>
                 {
-                    List<Form> visible = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList();
+                    List<Form> visible = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !f.InvokeRequired).ToList();
                     if (m_steps.Count == 0 || DateTime.Now > deadline)
                     {
                         // Leftovers: a form that no step is acting on any more.
