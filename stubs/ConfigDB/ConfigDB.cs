@@ -81,13 +81,30 @@ namespace Torderel.ConfigDB
         /// </summary>
         public void Run(ApplicationRunHandler handler)
         {
-            string file = ConfigurationManager.AppSettings["ConfigDB.DataFile"];
+            string file = setting("ConfigDB.DataFile");
             if (string.IsNullOrEmpty(file))
             {
                 throw new ConfigurationErrorsException("appSettings-Schlüssel ConfigDB.DataFile fehlt.");
             }
             m_ConfigDB = new ConfigDB(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
             handler(this);
+        }
+
+        /// <summary>
+        /// Under Mono, ConfigurationManager answers from System.Web's configuration once a SOAP
+        /// client has touched it, and then no longer finds the program's appSettings; the
+        /// program's .config file is then read directly.
+        /// </summary>
+        private static string setting(string key)
+        {
+            string value = ConfigurationManager.AppSettings[key];
+            string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            if (value == null && File.Exists(config))
+            {
+                value = XDocument.Load(config).Root.Elements("appSettings").Elements("add")
+                    .Where(a => (string)a.Attribute("key") == key).Select(a => (string)a.Attribute("value")).FirstOrDefault();
+            }
+            return value;
         }
     }
 }
