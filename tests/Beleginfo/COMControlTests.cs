@@ -158,6 +158,7 @@ namespace Tests.Beleginfo
             string viewer = Path.Combine(dir, "viewer.sh"), shown = Path.Combine(dir, "shown.txt");
             File.WriteAllText(viewer, "#!/bin/sh\necho \"$@\" > " + shown + "\n");
             System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+            string oldViewer = Environment.GetEnvironmentVariable("MONO_HELP_VIEWER");
             Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
             string pdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
             DateTime start = DateTime.Now.AddSeconds(-1);
@@ -179,7 +180,14 @@ namespace Tests.Beleginfo
                 })
                 .On(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm",
                     f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
-            driver.Run(() => ctl.DoGuidInfo(G3, "25.01.2023"));
+            try
+            {
+                driver.Run(() => ctl.DoGuidInfo(G3, "25.01.2023"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", oldViewer);
+            }
             Assert.Null(driver.Failed);
             Assert.Equal(new[] { "&Leere Spalten einblenden False", "&Leere Spalten ausblenden True False", "&Leere Spalten einblenden False" }, seen);
 
