@@ -9,7 +9,8 @@ namespace Tests.Buchungsinfo
     /// Runs a start on an STA thread while a timer of that thread (it ticks inside every modal loop)
     /// plays the user: it hands the newest visible form to the next step, which returns true once it
     /// has acted. Steps only post clicks (BeginInvoke), so a dialog they open never blocks the
-    /// timer. Forms still open after the last step or after 60 s are closed and reported.
+    /// timer. Forms still open after the last step or after 60 s are closed and reported. Forms of
+    /// other threads (tests running in parallel) are left alone.
     /// </summary>
     internal static class Ui
     {
@@ -24,7 +25,7 @@ namespace Tests.Buchungsinfo
                 {
                     timer.Tick += (s, e) =>
                     {
-                        Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                        Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !f.InvokeRequired);
                         if (top == null)
                         {
                             return;
