@@ -134,7 +134,7 @@ namespace Tests.Beleginfo
             {
                 ctl = newControl("29098", "10001");
                 Assert.True(ctl.isInit());
-                Assert.Equal("1000000000", ctl.getVersion());
+                Assert.Equal("1005000000", ctl.getVersion());
                 ctl.getNotFoundGuids(G3, "25.01.2023", false);
                 ctl.Terminate();
             }
