@@ -31,6 +31,8 @@ namespace Tests.Buchungsinfo
         {
             Environment.SetEnvironmentVariable("DVCCSA_ZERTIFIKAT", Path.Combine(Basis, "BEDI", "data", "karte.cer"));
             m_host = host("Logik", "belege.xml");
+            // A connection kept alive to the stopped listener of an earlier test would wait for its timeout.
+            ServicePointManager.FindServicePoint(new Uri("http://ws.vendor.example/"), WebRequest.DefaultWebProxy).CloseConnectionGroup("");
         }
 
         /// <summary>The stand-in on the port of the test assembly's defaultProxy, which leads the program to it.</summary>
