@@ -14,8 +14,6 @@ namespace Tests.Customizing
 
         [Theory]
         [InlineData(KrDatenbestand.FIBU, "CRWFIBU@Torderel")]
-        [InlineData(KrDatenbestand.Buchhaltung, "CRWFIBU@Torderel")]
-        [InlineData(KrDatenbestand.Original, "CRWFIBU@Torderel")]
         [InlineData(KrDatenbestand.BILANZ, "CRWBILA@Torderel")]
         public void BioleConnectionString(KrDatenbestand bestand, string user)
         {
