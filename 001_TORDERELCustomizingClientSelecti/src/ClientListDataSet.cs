@@ -55,7 +55,7 @@ namespace TORDEREL.Customizing.ClientSelection
             this.AcceptChanges();
         }
 
-        public class ConsultantClientYearDataTableDataTable : DataTable, System.Collections.IEnumerable
+        public class ConsultantClientYearDataTableDataTable : DataTable
         {
             public ConsultantClientYearDataTableDataTable() : base("ConsultantClientYearDataTable")
             {
@@ -74,11 +74,6 @@ namespace TORDEREL.Customizing.ClientSelection
             public DataColumn FiscalYearColumn { get { return this.Columns["FiscalYear"]; } }
             public DataColumn DataPathColumn { get { return this.Columns["DataPath"]; } }
             public DataColumn IsCurrentDatenpfadColumn { get { return this.Columns["IsCurrentDatenpfad"]; } }
-
-            public System.Collections.IEnumerator GetEnumerator()
-            {
-                return this.Rows.GetEnumerator();
-            }
 
             protected override Type GetRowType()
             {

@@ -38,7 +38,6 @@ namespace TORDEREL.Customizing.ClientSelection
             this.dataGridViewClients.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridViewClients.Size = new System.Drawing.Size(560, 260);
             this.dataGridViewClients.TabIndex = 0;
-            this.dataGridViewClients.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewClients_CellDoubleClick);
             // 
             // btnOK
             // 

@@ -49,13 +49,5 @@ namespace TORDEREL.Customizing.ClientSelection
                 this.DialogResult = DialogResult.OK;
             }
         }
-
-        private void dataGridViewClients_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
-        {
-            if (e.RowIndex >= 0)
-            {
-                btnOK_Click(sender, e);
-            }
-        }
     }
 }

@@ -99,7 +99,7 @@ namespace Printing
                 drawText(g, "Seite " + m_pageNumber, cellFont, Color.Black, area, bottom + 4, StringAlignment.Center);
             }
 
-            // Visible columns in display order, scaled to the printable width.
+            // Visible columns, scaled to the printable width.
             List<DataGridViewColumn> columns = new List<DataGridViewColumn>();
             float gridWidth = 0;
             foreach (DataGridViewColumn col in m_grid.Columns)
@@ -110,7 +110,6 @@ namespace Printing
                     gridWidth += col.Width;
                 }
             }
-            columns.Sort((a, b) => a.DisplayIndex.CompareTo(b.DisplayIndex));
             float[] widths = new float[columns.Count];
             string[] texts = new string[columns.Count];
             for (int i = 0; i < columns.Count; i++)
@@ -122,7 +121,7 @@ namespace Printing
 
             // Each page takes at least one row, so a row higher than the page cannot stall the job.
             bool firstRow = true;
-            for (skipHiddenRows(); m_currentRow < m_grid.Rows.Count; m_currentRow++, skipHiddenRows())
+            for (; m_currentRow < m_grid.Rows.Count; m_currentRow++)
             {
                 DataGridViewRow row = m_grid.Rows[m_currentRow];
                 for (int i = 0; i < columns.Count; i++)
@@ -140,17 +139,6 @@ namespace Printing
         }
 
         #region private
-
-        /// <summary>
-        /// Moves m_currentRow past hidden rows and the grid's row for new entries.
-        /// </summary>
-        private void skipHiddenRows()
-        {
-            while (m_currentRow < m_grid.Rows.Count && (!m_grid.Rows[m_currentRow].Visible || m_grid.Rows[m_currentRow].IsNewRow))
-            {
-                m_currentRow++;
-            }
-        }
 
         private float drawText(Graphics g, string text, Font font, Color color, RectangleF area, float y, StringAlignment alignment)
         {
