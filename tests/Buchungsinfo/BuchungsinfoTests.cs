@@ -110,6 +110,11 @@ namespace Tests.Buchungsinfo
                     Assert.Equal(new[] { "Papierkorb", "gelöscht" }, spalte(geloescht, "BediStatus"));
                     Assert.Equal("Status", geloescht.Columns["BediStatus"].HeaderText);
                     Assert.Equal(new[] { "Baustoffe", "Werkzeug USA" }, spalte(geloescht, "Buchungstext"));
+                    Assert.Equal(new[] { "S", "H" }, spalte(geloescht, "SH"));
+                    Assert.Equal("1.190,00", spalte(geloescht, "Umsatz")[0]);
+                    Assert.Equal(new[] { "", "USD" }, spalte(geloescht, "WKZ"));
+                    Assert.Equal(new[] { "", "EU-Land: AT" }, spalte(geloescht, "EUInformationen"));
+                    Assert.Equal(new[] { "", "1,086957" }, spalte(geloescht, "Kurs"));
                     Assert.Equal(new[] { "DDMS" }, spalte(ungebucht, "Belegsystem"));
                     Assert.False(ungebucht.Columns["BediStatus"].Visible);
                     return Ui.Close(f);

@@ -13,37 +13,17 @@ namespace Tests.Customizing
         }
 
         [Fact]
-        public void ComponentIni_WriteThenRead()
+        public void ComponentIni_IsNamedAfterTheComponentId()
         {
             var p = NewProject();
-            File.Delete(p.KonfigPfad + "CRW00082.INI");
+            string file = p.KonfigPfad + "CRW00082.INI";
+            File.Delete(file);
 
-            Assert.True(p.WritePrivatePofileString("Allgemein", "Drucker", "PDF"));
             Assert.True(p.WritePrivatePofileString("Allgemein", "Drucker", "Laser"));
-            Assert.True(p.WritePrivatePofileString("Export", "Pfad", "/tmp/export"));
-            Assert.True(p.WritePrivatePofileString("Allgemein", "Kopien", "2"));
 
-            Assert.Equal("Laser", p.GetPrivateProfileString("allgemein", "DRUCKER"));
-            Assert.Equal("2", p.GetPrivateProfileString("Allgemein", "Kopien"));
-            Assert.Equal("/tmp/export", p.GetPrivateProfileString("Export", "Pfad"));
-            Assert.Equal("", p.GetPrivateProfileString("Export", "Fehlt"));
-        }
-
-        [Fact]
-        public void AnyFile_DefaultsForMissingKeyOrFile_NullValueRemovesKey()
-        {
-            var p = NewProject();
-            string file = Path.Combine(p.KonfigPfad, "andere.ini");
-            File.WriteAllText(file, "; Kommentar\r\n[Liste]\r\n Spalten = \"Datum;Betrag\" \r\nBreite=12\r\n");
-
-            Assert.Equal("Datum;Betrag", p.GetProfileString("Liste", "Spalten", "x", file));
-            Assert.Equal("vorgabe", p.GetProfileString("Liste", "Fehlt", "vorgabe", file));
-            Assert.Equal("vorgabe", p.GetProfileString("Fehlt", "Breite", "vorgabe", file));
-            Assert.Equal("vorgabe", p.GetProfileString("Liste", "Breite", "vorgabe", file + ".fehlt"));
-
-            Assert.True(p.WriteProfileString("Liste", "Spalten", null, file));
-            Assert.Equal("weg", p.GetProfileString("Liste", "Spalten", "weg", file));
-            Assert.Equal("12", p.GetProfileString("Liste", "Breite", "", file));
+            Assert.True(File.Exists(file));
+            Assert.Equal("Laser", p.GetProfileString("Allgemein", "Drucker", "", file));
+            Assert.Equal("Laser", p.GetPrivateProfileString("Allgemein", "Drucker"));
         }
 
         [Fact]

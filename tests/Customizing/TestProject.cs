@@ -3,7 +3,7 @@ using TORDEREL.Customizing;
 namespace Tests.Customizing
 {
     /// <summary>
-    /// Minimal CrwProject for the tests until Logik's subclasses build.
+    /// Minimal CrwProject for the tests.
     /// </summary>
     internal class TestProject : CrwProject
     {

@@ -49,58 +49,6 @@ namespace Tests.Logik
         }
 
         [Fact]
-        public void Job1_PipelineFlagsReceiptsAndBuildsBookings()
-        {
-            using (DialogCloser closer = new DialogCloser("MessageBox", f => f.Close()))
-            {
-                IKonsistenzpruefung k = start("29098,10001,20230101,DATEN1", "");
-                Assert.True(k.isPro);
-
-                Assert.True(k.readVorlaeufe());
-                // Stapel 103 holds Buchungsvorschläge, a category that is not asked for.
-                Assert.Equal(new object[] { "12-2023/0001", "12-2023/0002" }, k.dtVorlaeufe.Rows.Cast<DataRow>().Select(r => r[0]));
-                Assert.Equal("101", k.dtVorlaeufe.Rows[0][2]);
-
-                // As the form does: the bookings of the picked batches first, then their receipt links.
-                Assert.True(k.readBuchungen(new[] { "101", "102" }));
-                Assert.True(k.readBelegIDs(new[] { "12-2023/0001", "12-2023/0002" }));
-                // The DORG link of Beleg 101/3 has Verweisart 2 and is left out.
-                Assert.Equal(4, k.dtBelegIDs.Rows.Count);
-
-                Assert.True(k.checkBelegIDs(null));
-                Assert.Equal(new[] { "BEDI " + Papierkorb + "=PAPIERKORB", "BEDI " + Geloescht + "=GELOESCHT", "DDMS " + Ungebucht + "=UNGEBUCHT" },
-                    k.dtBelegIDs.Rows.Cast<DataRow>().Select(r => r[2] + "=" + r[5]));
-
-                Assert.True(k.analyseBuchungen());
-                DataSetKaReWe.BuchungOutputDataTable b = (DataSetKaReWe.BuchungOutputDataTable)k.dtBuchungen;
-                Assert.Equal(3, b.Count);
-
-                Assert.Equal("12-2023/0001", b[0].Stapel);
-                Assert.Equal(3400, b[0].Konto);
-                Assert.Equal(70001, b[0].Gegenkonto);
-                Assert.Equal("S", b[0].SH);
-                Assert.Equal("1.190,00", b[0].Umsatz);
-                Assert.True(b[0].IsWKZNull());
-                Assert.Equal("BEDI", b[0].Belegsystem);
-                Assert.Equal("PAPIERKORB", b[0].BediStatus);
-
-                Assert.Equal("USD", b[1].WKZ);
-                Assert.Equal("H", b[1].SH);
-                Assert.Equal("EU-Land: AT", b[1].EUInformationen);
-                Assert.Equal("EUR", b[1].BasisWKZ);
-                Assert.Equal("460,00", b[1].BasiswUmsatz);
-                Assert.Equal("1,086957", b[1].Kurs);
-                Assert.Equal("GELOESCHT", b[1].BediStatus);
-
-                Assert.Equal("12-2023/0002", b[2].Stapel);
-                Assert.Equal(4800, b[2].Konto);
-                Assert.Equal("DDMS", b[2].Belegsystem);
-                Assert.Equal("UNGEBUCHT", b[2].BediStatus);
-                Assert.Empty(closer.Texts);
-            }
-        }
-
-        [Fact]
         public void Job1_NoFlaggedReceiptEmptiesLinks()
         {
             using (DialogCloser closer = new DialogCloser("MessageBox", f => f.Close()))

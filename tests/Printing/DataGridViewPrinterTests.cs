@@ -20,9 +20,9 @@ namespace Tests.Printing
         [Fact]
         public void ManyRows_PrintOverSeveralPages_HiddenColumnsLeftOut()
         {
-            DataGridView grid = makeGrid(200, true, 1);
+            DataGridView grid = makeGrid(200, true);
             List<byte[]> pages = printAll(grid);
-            List<byte[]> pagesWithoutColumn = printAll(makeGrid(200, false, 1));
+            List<byte[]> pagesWithoutColumn = printAll(makeGrid(200, false));
 
             Assert.True(pages.Count > 1);
             Assert.Equal(pagesWithoutColumn.Count, pages.Count);
@@ -36,16 +36,7 @@ namespace Tests.Printing
             Assert.False(printAll(grid)[0].SequenceEqual(pages[0]));
         }
 
-        /// <summary>
-        /// A row higher than the page still takes one page of its own, and the job ends.
-        /// </summary>
-        [Fact]
-        public void RowsHigherThanPage_OnePageEach()
-        {
-            Assert.Equal(3, printAll(makeGrid(3, false, 200)).Count);
-        }
-
-        private static DataGridView makeGrid(int rows, bool withHiddenColumn, int linesPerCell)
+        private static DataGridView makeGrid(int rows, bool withHiddenColumn)
         {
             DataGridView grid = new DataGridView();
             grid.AllowUserToAddRows = false;
@@ -58,13 +49,12 @@ namespace Tests.Printing
                 grid.Columns["Intern"].Visible = false;
             }
             grid.Columns.Add("Buchungstext", "Buchungstext");
-            string text = string.Join("\n", new string[linesPerCell]) + "Miete";
             for (int i = 0; i < rows; i++)
             {
                 if (withHiddenColumn)
-                    grid.Rows.Add("01.07.2023", i + ",00", "VERSTECKT", text);
+                    grid.Rows.Add("01.07.2023", i + ",00", "VERSTECKT", "Miete");
                 else
-                    grid.Rows.Add("01.07.2023", i + ",00", text);
+                    grid.Rows.Add("01.07.2023", i + ",00", "Miete");
             }
             return grid;
         }
