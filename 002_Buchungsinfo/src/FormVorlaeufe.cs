@@ -1,9 +1,9 @@
 /*
- * Auswahl der Vorläufe (Stapel): listet dtVorlaeufe in einer nach Spalten sortierbaren ListView.
- * Der Benutzer hakt Stapel an und startet die Prüfung: Versionsprüfung beim Webservice (bei
- * fehlender Proxy-Anmeldung mit ProxyInfo), Buchungen und ihre Belegverweise lesen, die Belege
- * prüfen und die Buchungen analysieren, dann FormBuchungen mit dem Ergebnis. Lage und Größe des
- * Fensters werden in den Vorlaeufe-Einstellungen gemerkt.
+ * Selection of the Vorläufe (Stapel): lists dtVorlaeufe in a ListView that sorts by its columns.
+ * The user checks Stapel and starts the check: version check at the web service (with ProxyInfo
+ * when the proxy login is missing), reading the bookings and their receipt links, checking the
+ * receipts and analysing the bookings, then FormBuchungen with the result. The window's position
+ * and size are kept in the Vorlaeufe settings.
  */
 using System;
 using System.Collections.Generic;
@@ -58,7 +58,7 @@ namespace Buchungsinfo
 
         #region private
         /// <summary>
-        /// Eine Zeile je Vorlauf; die StapelId steht im Tag der Zeile.
+        /// One row per Vorlauf; the StapelId is in the row's Tag.
         /// </summary>
         private void fillVorlaeufe()
         {
@@ -88,7 +88,7 @@ namespace Buchungsinfo
         }
 
         /// <summary>
-        /// Prüft die angehakten Vorläufe und zeigt das Ergebnis.
+        /// Checks the checked Vorläufe and shows the result.
         /// </summary>
         private void pruefen(string[] vorlNrArray, string[] stapelIdArray)
         {
@@ -101,7 +101,7 @@ namespace Buchungsinfo
             string fehler = null;
             try
             {
-                // Die Buchungen zuerst: im Pro-Bestand werden die Belegverweise je Buchung gelesen.
+                // The bookings first: in the Pro data the receipt links are read per booking.
                 Program.frmStatus.updateStatus(this, CurrentDialog.VorlaeufeView, "Buchungen werden gelesen ...");
                 success = konsistenzpruefung.readBuchungen(stapelIdArray);
 
@@ -147,9 +147,9 @@ namespace Buchungsinfo
         }
 
         /// <summary>
-        /// Fragt beim Webservice, ob diese Version noch verwendet werden darf. Eine veraltete
-        /// Version beendet das Programm. Fehlt die Anmeldung am Proxy, wird sie mit ProxyInfo
-        /// erfragt und die Prüfung wiederholt.
+        /// Asks the web service whether this version may still be used. An outdated version ends
+        /// the program. When the proxy login is missing, ProxyInfo asks for it and the check is
+        /// repeated.
         /// </summary>
         private bool checkVersion()
         {
@@ -181,7 +181,7 @@ namespace Buchungsinfo
         }
 
         /// <summary>
-        /// Erfragt Proxy, Benutzer und Passwort, bis checkProxy gelingt oder abgebrochen wird.
+        /// Asks for proxy, user and password until checkProxy succeeds or the user cancels.
         /// </summary>
         private bool askProxy()
         {
@@ -228,8 +228,7 @@ namespace Buchungsinfo
         }
 
         /// <summary>
-        /// Ein Klick sortiert nach der Spalte, ein weiterer Klick auf dieselbe Spalte kehrt die
-        /// Reihenfolge um.
+        /// A click sorts by the column, another click on the same column reverses the order.
         /// </summary>
         private void lvVorlaeufe_ColumnClick(object sender, ColumnClickEventArgs e)
         {

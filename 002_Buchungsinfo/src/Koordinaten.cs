@@ -1,5 +1,5 @@
 /*
- * Koordinaten-Objekt von FormBuchungen. Die Form legt es an und nutzt es nicht weiter.
+ * Coordinates object of FormBuchungen. The form creates it and does not use it further.
  */
 namespace Buchungsinfo
 {

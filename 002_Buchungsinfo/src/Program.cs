@@ -1,8 +1,8 @@
 /*
- * Start der Beleglinkprüfung. Main nimmt den Startparameter "Berater,Mandant,yyyyMMdd oder
- * Jahr,Datenpfad", erzeugt damit die Konsistenzprüfung, liest die Vorläufe und zeigt sie in
- * FormVorlaeufe zur Auswahl; dort startet die Prüfung. frmStatus ist das Statusfenster, das alle
- * Fenster des Programms teilen.
+ * Start of the Beleglinkprüfung. Main takes the start parameter "Berater,Mandant,yyyyMMdd or
+ * year,Datenpfad", creates the Konsistenzprüfung from it, reads the Vorläufe and shows them in
+ * FormVorlaeufe for selection; the check starts there. frmStatus is the status window that all
+ * windows of the program share.
  */
 using System;
 using System.Reflection;
@@ -16,28 +16,28 @@ namespace Buchungsinfo
     {
         #region Konstanten
         /// <summary>
-        /// Komponenten-ID (Konfigurationsdatenbank, INI-Datei)
+        /// Component ID (configuration database, INI file)
         /// </summary>
         internal const string KOMP_ID = "CRW00081";
 
         /// <summary>
-        /// Komponenten-Name
+        /// Component name
         /// </summary>
         internal const string KOMP_NAME = "Beleglinkprüfung";
 
         /// <summary>
-        /// Hilfedatei
+        /// Help file
         /// </summary>
         internal const string HELP_FILE = "Buchungsinfo.chm";
         #endregion
 
         /// <summary>
-        /// Statusfenster des Programms
+        /// Status window of the program
         /// </summary>
         internal static frmStatus frmStatus;
 
         /// <summary>
-        /// Version des Programms in der Form V.1.5.0.0
+        /// Version of the program in the form V.1.5.0.0
         /// </summary>
         internal static string KOMP_VERSION
         {

@@ -1,7 +1,7 @@
 /*
- * Statusfenster: frmWait aus TORDEREL.Customizing mit dem Text des laufenden Schritts. Es wird über
- * dem gemerkten Fenster des aktuellen Dialogs platziert (Tools.setTopLeft) und sperrt bis
- * endStatus das aufrufende Fenster.
+ * Status window: frmWait from TORDEREL.Customizing with the text of the running step. It is placed
+ * over the remembered window of the current dialog (Tools.setTopLeft) and locks the calling window
+ * until endStatus.
  */
 using System.Windows.Forms;
 
@@ -13,7 +13,7 @@ namespace Buchungsinfo
     internal class frmStatus : frmWait
     {
         /// <summary>
-        /// Zeigt den Text an und öffnet das Fenster, falls es noch nicht offen ist.
+        /// Shows the text and opens the window if it is not open yet.
         /// </summary>
         internal void updateStatus(Form owner, CurrentDialog cd, string text)
         {
@@ -27,7 +27,7 @@ namespace Buchungsinfo
         }
 
         /// <summary>
-        /// Schließt das Fenster und gibt das aufrufende Fenster wieder frei.
+        /// Closes the window and releases the calling window.
         /// </summary>
         internal void endStatus(Form owner)
         {
