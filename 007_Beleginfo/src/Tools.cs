@@ -25,7 +25,7 @@ namespace Beleginfo
         /// <summary>Status window, created by setStatus and dropped by terminateStatus</summary>
         private static frmWait m_frmWait;
 
-        // Meldungen, die der Anwender für diese Sitzung abgeschaltet hat
+        // Messages the user switched off for this session
         internal static bool bShowKeinDatum = true;
         internal static bool bShowDatenpfadAuswahl = true;
         internal static bool bShowDatenpfadNichtGefunden = true;
