@@ -1,6 +1,6 @@
 /*
  * Dialog that lists the rows of clientSelectionDataSet.BMJTable for the user to pick one client
- * and fiscal year. OK (or a double click on a row) closes it with the picked row in SelectedItem;
+ * and fiscal year. OK closes it with the picked row in SelectedItem;
  * ToString then gives that row as "Berater,Mandant,WJ,Pfad".
  */
 using System;

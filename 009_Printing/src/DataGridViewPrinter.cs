@@ -1,5 +1,5 @@
 /*
- * Prints the visible columns and rows of a DataGridView, one page per DrawDataGridView call, inside
+ * Prints the visible columns and all rows of a DataGridView, one page per DrawDataGridView call, inside
  * the margins of the PrintDocument's page settings (hundredths of an inch, the unit of the print
  * Graphics). The columns keep their proportions and are scaled to the printable width. The front
  * page starts with the title and subtitle (when withTitle is set), the following pages with the
