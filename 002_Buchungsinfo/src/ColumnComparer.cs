@@ -43,7 +43,7 @@ namespace Buchungsinfo
 				}				
 				if (itemX.ListView.Sorting == SortOrder.Descending) {
 					if (this.bSortNumeric) {
-						iCompareResult = int.Parse(itemX.SubItems[CurrentColumn].Text) - int.Parse(itemY.SubItems[CurrentColumn].Text);
+						iCompareResult = int.Parse(itemY.SubItems[CurrentColumn].Text) - int.Parse(itemX.SubItems[CurrentColumn].Text);
 					} else {
 						// For text, descending order comes from swapping the arguments to
 						// String.Compare.
@@ -51,7 +51,7 @@ namespace Buchungsinfo
 					}
 				} else {
 					if (this.bSortNumeric) {
-						iCompareResult = int.Parse(itemY.SubItems[CurrentColumn].Text) - int.Parse(itemX.SubItems[CurrentColumn].Text);
+						iCompareResult = int.Parse(itemX.SubItems[CurrentColumn].Text) - int.Parse(itemY.SubItems[CurrentColumn].Text);
 					} else {
 						iCompareResult = String.Compare(itemX.SubItems[CurrentColumn].Text, itemY.SubItems[CurrentColumn].Text);
 					}

@@ -297,9 +297,10 @@ namespace Buchungsinfo
 
 
                         //set datasource
-                        if (dtTempGeloescht.Count > 0 && dtTempUngebucht.Count > 0)
+                        if (dtTempGeloescht.Count > 0 && dtTempUngebucht.Count > 0 || dtTempGeloescht.Count < 1 && dtTempUngebucht.Count < 1)
                         {
-                            // Case with both tables non-empty. Each grid gets half of the layout:
+                            // Case with both tables non-empty, or both empty so that neither grid
+                            // keeps the previous Stapel's rows. Each grid gets half of the layout:
                             // tLP_All rows 1 and 3 are 50 percent each, row 2 is a 10-pixel gap,
                             // row 0 holds the combo and row 4 the buttons.
                             dataGridViewBuchung.DataSource = dtTempGeloescht;
@@ -346,9 +347,7 @@ namespace Buchungsinfo
                         }
 
                         // Case with only deleted rows. A row span of 3 lets the panel cover rows 1
-                        // to 3, including the gap and the hidden ungebucht panel's row. When both
-                        // tables are empty, none of the three branches runs and grids and panels
-                        // keep their previous state.
+                        // to 3, including the gap and the hidden ungebucht panel's row.
                         if (dtTempGeloescht.Count > 0 && dtTempUngebucht.Count < 1)
                         {
                             dataGridViewBuchung.DataSource = dtTempGeloescht;
@@ -634,6 +633,9 @@ namespace Buchungsinfo
         private void cmbVorlauf_SelectedIndexChanged(object sender, EventArgs e)
         {
             loadBuchungen();
+            // Binding regenerates the grids' columns, so the captions and formats are set again.
+            AdaptHeadlines(dataGridViewBuchung);
+            AdaptHeadlines(dataGridViewUngebucht);
 
             //if you have shown the empty Columns but change the "Stapel", then reset the Buttons to "show empty columns".
             if (showEmptyColumns)
@@ -1114,20 +1116,21 @@ namespace Buchungsinfo
             for (int i = 0; i < dtTmpUngePrint.Count; i++)
             {
                 // Adds a row whose first field is an empty string. The loop below then overwrites
-                // every field by column index with the source value's ToString text.
+                // every field by column index with the source value, so empty fields stay DBNull.
                 dtTmpPrint.Rows.Add("");
                 for (int k = 0; k < dtTmpUngePrint.Columns.Count; k++)
                 {
-                    dtTmpPrint.Rows[dtTmpPrint.Count - 1][k] = dtTmpUngePrint[i][k].ToString();
+                    dtTmpPrint.Rows[dtTmpPrint.Count - 1][k] = dtTmpUngePrint[i][k];
                 }
             }
 
             // Commits the appended rows so the table is bound in an unchanged state.
             dtTmpPrint.AcceptChanges();
 
-            // Binding regenerates dgvTmpPrint's columns. That is why the status caption has to be
-            // set again right after this line.
+            // Binding regenerates dgvTmpPrint's columns. That is why the captions, formats and the
+            // status caption have to be set again right after this line.
             dgvTmpPrint.DataSource = dtTmpPrint;
+            AdaptHeadlines(dgvTmpPrint);
 
             if (dgvTmpPrint.Columns.Count > 0)
             {

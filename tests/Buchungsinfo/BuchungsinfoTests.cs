@@ -141,6 +141,8 @@ namespace Tests.Buchungsinfo
 
                 cmb.SelectedItem = "12-2023/0001";
                 Assert.Equal(new[] { "Baustoffe", "Werkzeug USA" }, spalte(geloescht, "Buchungstext"));
+                Assert.Equal("S/H", geloescht.Columns["SH"].HeaderText);
+                Assert.Matches(@"^\d\d\.\d\d\.$", spalte(geloescht, "Datum")[0]);
                 Assert.False(pUngebucht.Visible);
                 Assert.Equal(3, tlp.GetRowSpan(pGeloescht));
                 Assert.False(geloescht.Columns["Vorlauf"].Visible);
@@ -195,15 +197,33 @@ namespace Tests.Buchungsinfo
         public void Job4_ExcelExportFuelltDieDruckTabelleUndMeldetFehlendesExcel()
         {
             string meldung = null;
-            string[] status = null;
+            string[] status = null, datum = null;
+            string kopf = null;
             Ui.Run(start, vorlaeufe, hinweis,
                 f => f is FormBuchungen && Ui.Click(f, "btnExcel"),
                 f => f.GetType().Name == "MessageBoxForm" && (meldung = Ui.Meldung(f)) != null && Ui.Close(f),
                 f => f is FormBuchungen && f.Enabled && !Program.frmStatus.Visible
-                    && (status = spalte(Ui.Find<DataGridView>(f, "dgvTmpPrint"), "BediStatus")) != null && Ui.Close(f),
+                    && (status = spalte(Ui.Find<DataGridView>(f, "dgvTmpPrint"), "BediStatus")) != null
+                    && (datum = spalte(Ui.Find<DataGridView>(f, "dgvTmpPrint"), "Datum")) != null
+                    && (kopf = Ui.Find<DataGridView>(f, "dgvTmpPrint").Columns["SH"].HeaderText) != null && Ui.Close(f),
                 f => f is FormVorlaeufe && Ui.Close(f));
             Assert.Equal(new[] { "Papierkorb", "gelöscht", "Ohne Gebucht-Kennzeichen" }, status);
+            Assert.Equal("S/H", kopf);
+            Assert.All(datum, d => Assert.Matches(@"^\d\d\.\d\d\.$", d));
             Assert.NotEmpty(meldung);
+        }
+
+        [Fact]
+        public void ColumnComparer_NumerischeSpalteFolgtDerSortierrichtung()
+        {
+            ListView lv = new ListView();
+            lv.Columns.Add("Nr").Tag = "numeric";
+            ListViewItem neun = lv.Items.Add("9"), zehn = lv.Items.Add("10");
+            ColumnComparer comparer = new ColumnComparer();
+            lv.Sorting = SortOrder.Ascending;
+            Assert.True(comparer.Compare(neun, zehn) < 0);
+            lv.Sorting = SortOrder.Descending;
+            Assert.True(comparer.Compare(neun, zehn) > 0);
         }
 
         [Fact]
