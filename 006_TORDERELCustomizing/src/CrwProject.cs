@@ -11,6 +11,7 @@ namespace TORDEREL.Customizing
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Reflection;
     using System.Runtime.InteropServices;
@@ -210,9 +211,9 @@ namespace TORDEREL.Customizing
             this._isProBestand = Regex.IsMatch(sParams[2], @"\d{4}\d{2}\d{2}");        
             if (this._isProBestand)
             {
-                // Rewrites yyyyMMdd as dd.MM.yyyy before DateTime.Parse, which reads it with the
-                // current culture's rules.
-                this._BeginnWJ = DateTime.Parse(Regex.Replace(sParams[2], "(\\d{4})(\\d{2})(\\d{2})", "$3.$2.$1")); 
+                // Rewrites yyyyMMdd as dd.MM.yyyy and reads it in that form, whatever the current
+                // culture.
+                this._BeginnWJ = DateTime.ParseExact(Regex.Replace(sParams[2], "(\\d{4})(\\d{2})(\\d{2})", "$3.$2.$1"), "dd.MM.yyyy", CultureInfo.InvariantCulture); 
                 this._Jahr = this._BeginnWJ.Year;
             }
             else

@@ -1,7 +1,9 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Reflection.Emit;
+using System.Threading;
 using Xunit;
 
 namespace Tests.Customizing
@@ -27,6 +29,22 @@ namespace Tests.Customizing
             Assert.Equal(Path.Combine(BaseDir, "crw00082/konfig/"), p.KonfigPfad);
             Assert.Equal(Path.Combine(BaseDir, "crw00082/daten/"), p.DatenPfad);
             Assert.Equal(Path.Combine(BaseDir, "crw00082/log/"), p.LogPfad);
+        }
+
+        [Fact]
+        public void StartParameter_DateForm_IsDayFirstUnderAnyCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                Assert.Equal(new DateTime(2023, 7, 1), new TestProject("CRW00082", "100,20,20230701,/daten/import").BeginnWJ);
+                Assert.Equal(new DateTime(2023, 7, 13), new TestProject("CRW00082", "100,20,20230713,/daten/import").BeginnWJ);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
