@@ -35,9 +35,9 @@ namespace TORDEREL.Customizing
             }
             set
             {
-                if ((0L < this.m_Berater) || (this.m_Berater >= 0x989680L))
+                if ((0L > value) || (value >= 0x989680L))
                 {
-                    throw new IndexOutOfRangeException("Beraternummer " + this.m_Berater + " ist ungueltig.");
+                    throw new IndexOutOfRangeException("Beraternummer " + value + " ist ungueltig.");
                 }
                 this.m_Berater = value;
             }
@@ -55,9 +55,9 @@ namespace TORDEREL.Customizing
             }
             set
             {
-                if ((0L < this.m_Mandant) || (this.m_Mandant >= 0x186a0L))
+                if ((0L > value) || (value >= 0x186a0L))
                 {
-                    throw new IndexOutOfRangeException("Mandantennummer " + this.m_Mandant + " ist ungueltig.");
+                    throw new IndexOutOfRangeException("Mandantennummer " + value + " ist ungueltig.");
                 }
                 this.m_Mandant = value;
             }
@@ -75,9 +75,9 @@ namespace TORDEREL.Customizing
             }
             set
             {
-                if ((0L < this.m_Jahr) || (this.m_Jahr >= 0x270fL))
+                if ((0L > value) || (value >= 0x270fL))
                 {
-                    throw new IndexOutOfRangeException("Jahr " + this.m_Jahr + " ist ungueltig.");
+                    throw new IndexOutOfRangeException("Jahr " + value + " ist ungueltig.");
                 }
                 this.m_Jahr = value;
             }

@@ -35,6 +35,20 @@ namespace Tests.Customizing
             Assert.Throws<IndexOutOfRangeException>(() => new BioleDbConnectionStringBuilder().Berater);
         }
 
+        [Fact]
+        public void BuilderSetters_TakeNewValues_RejectOutOfRange()
+        {
+            var b = new BioleDbConnectionStringBuilder(100, 20, 2023, Dir, KrDatenbestand.FIBU);
+            b.Berater = 200;
+            b.Mandant = 30;
+            b.Jahr = 2024;
+            Assert.Equal("Data Source=bnr#200!mnr#30!jahr#2024!;", b.DataSource);
+            var empty = new BioleDbConnectionStringBuilder();
+            Assert.Throws<IndexOutOfRangeException>(() => empty.Berater = -1);
+            Assert.Throws<IndexOutOfRangeException>(() => empty.Mandant = 100000);
+            Assert.Throws<IndexOutOfRangeException>(() => empty.Jahr = 10000);
+        }
+
         private class KundeTable : CrwDataTable
         {
             public KundeTable(bool translate) : base("Kunde")
