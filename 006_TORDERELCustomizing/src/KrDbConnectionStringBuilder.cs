@@ -267,9 +267,13 @@ namespace TORDEREL.Customizing
             return (ToString() == builder.ToString());
         }
 
+        /// <summary>
+        /// Hashes the parts that Equals compares, leaving out the password, which is the same for
+        /// all builders on one day but changes with the date.
+        /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (this.Provider + this.Location + this.DataSource + this.UserID).GetHashCode();
         }
     }
 }
