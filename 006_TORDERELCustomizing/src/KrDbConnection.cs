@@ -25,11 +25,13 @@ namespace TORDEREL.Customizing
         protected KrDbConnection()
         {
             this.m_Connection = new OleDbConnection();
+            this.m_Connection.StateChange += new StateChangeEventHandler(this.ConnectionStateChanged);
         }
 
         protected KrDbConnection(string cnnString)
         {
             this.m_Connection = new OleDbConnection(cnnString);
+            this.m_Connection.StateChange += new StateChangeEventHandler(this.ConnectionStateChanged);
         }
 
         /// <summary>
