@@ -92,18 +92,20 @@ namespace TORDEREL.Customizing.ClientSelection
 
         private string GetClientFromGui()
         {
-            ConsultantSelection ds = new ConsultantSelection();
-            foreach (ClientListDataSet.ConsultantClientYearDataTableRow row in clientListBridalio.ConsultantClientYearDataTable.Rows)
+            using (ConsultantSelection ds = new ConsultantSelection())
             {
-                ds.clientSelectionDataSet.BMJTable.AddBMJTableRow(row.Consultant, row.Client, row.FiscalYear, row.ClientName, row.DataPath);
+                foreach (ClientListDataSet.ConsultantClientYearDataTableRow row in clientListBridalio.ConsultantClientYearDataTable.Rows)
+                {
+                    ds.clientSelectionDataSet.BMJTable.AddBMJTableRow(row.Consultant, row.Client, row.FiscalYear, row.ClientName, row.DataPath);
+                }
+                // On cancel the result is "", and activeClientName keeps its earlier value.
+                if (ds.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    activeClientName = ds.SelectedItem.Mandantenname;
+                    return ds.ToString();
+                }
+                return "";
             }
-            // On cancel the result is "", and activeClientName keeps its earlier value.
-            if (ds.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-            {
-                activeClientName = ds.SelectedItem.Mandantenname;
-                return ds.ToString();
-            }
-            return "";
         }
     }
 }
