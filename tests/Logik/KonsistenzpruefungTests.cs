@@ -66,6 +66,32 @@ namespace Tests.Logik
         }
 
         [Fact]
+        public void Job1_AnalyseJoinsNonProPostingsByBatchAndRecordNumber()
+        {
+            using (DialogCloser closer = new DialogCloser("MessageBox", f => f.Close()))
+            {
+                // A classic dataset (year, no date): its tables are filled as its OLE DB reads would leave them.
+                IKonsistenzpruefung k = start("29098,10001,2023,DATEN1", "");
+                Assert.False(k.isPro);
+                DataSetKaReWe ds = (DataSetKaReWe)k.dtBelegIDs.DataSet;
+                ds.BuchungZusatzinfo.AddBuchungZusatzinfoRow("12-2023/0001", 2, "BEDI \"" + Geloescht + "\"", -1, -1, "GELOESCHT");
+                foreach (long nr in new long[] { 1, 2 })
+                {
+                    ds.Einzelbuchung.AddEinzelbuchungRow("12-2023/0001", nr, 460m, "H", 3400, 70002, new DateTime(2023, 1, 20), "RE-4712", "Werkzeug",
+                        "", "", "", "", 0m, 0m, "EUR", "RE", "", 460m, 0, "", "", -1, -1, "");
+                }
+
+                Assert.True(k.analyseBuchungen());
+                DataSetKaReWe.BuchungOutputDataTable output = ds.BuchungOutput;
+                Assert.Equal(1, output.Count);
+                Assert.Equal(2, output[0].Nr);
+                Assert.Equal("GELOESCHT", output[0].BediStatus);
+                Assert.Equal("BEDI", output[0].Belegsystem);
+                Assert.Empty(closer.Texts);
+            }
+        }
+
+        [Fact]
         public void Job2_CountsRemoveDORG_DDMSAndStatus()
         {
             using (DialogCloser closer = new DialogCloser("MessageBox", f => f.Close()))

@@ -384,14 +384,16 @@ namespace Logik
                         belegId = (int)dsLogik.BuchungZusatzinfo.Rows[i][dsLogik.BuchungZusatzinfo.BelegIdColumn];
                     }
 
-                    // A posting matches when its batch id, receipt id and batch number all equal
-                    // those of the receipt row. Both tables get VorlNr from getStapelNrSP, so the
-                    // numbers line up.
+                    // A posting matches when its batch number and, in the Pro path, its batch id
+                    // and receipt id, otherwise its input record number (Bs_zl), equal those of
+                    // the receipt row. In the Pro path both tables get VorlNr from getStapelNrSP,
+                    // so the numbers line up.
                     for (int j = 0; j < dsLogik.Einzelbuchung.Rows.Count; j++)
                     {
-                        if (myCRWProject.isProBestand
-                            && stapelId == (int)dsLogik.Einzelbuchung.Rows[j][dsLogik.Einzelbuchung.StapelIdColumn]
-                            && belegId == (int)dsLogik.Einzelbuchung.Rows[j][dsLogik.Einzelbuchung.BelegIdColumn]
+                        if ((myCRWProject.isProBestand
+                            ? stapelId == (int)dsLogik.Einzelbuchung.Rows[j][dsLogik.Einzelbuchung.StapelIdColumn]
+                              && belegId == (int)dsLogik.Einzelbuchung.Rows[j][dsLogik.Einzelbuchung.BelegIdColumn]
+                            : bsnr == dsLogik.Einzelbuchung[j].Eingabesatznr)
                             && vorlNr.Equals((String)dsLogik.Einzelbuchung.Rows[j][dsLogik.Einzelbuchung.VorlNrColumn]))
                         {
                             DataSetKaReWe.EinzelbuchungRow newRow = einzelbuchungsInfo.NewEinzelbuchungRow();
