@@ -38,16 +38,46 @@ namespace Tests.Logik
             Assert.Equal(70001, output[0].Gegenkonto);
             Assert.Equal("595,00", output[0].Umsatz);
             Assert.Equal("BEDI", output[0].Belegsystem);
-            Assert.Equal(new[] { "20220101", "20230101" }, KaReWe.readYears.Keys.OrderBy(y => y));
+            Assert.Equal(new[] { "DATEN1;29098;10001;20220101", "DATEN1;29098;10001;20230101" }, KaReWe.readYears.Keys.OrderBy(y => y));
 
             // A cached year is not read again: without its booking the link gives no row.
-            DataSetServiceProvider cached = KaReWe.readYears["20230101"];
+            DataSetServiceProvider cached = KaReWe.readYears["DATEN1;29098;10001;20230101"];
             cached.Primanota.Rows.Remove(cached.Primanota.Rows.Cast<DataSetServiceProvider.PrimanotaRow>().First(r => r.StapelId == 101 && r.BelegId == 1));
             k.readServiceProviderData("DATEN1", "29098", "10001", Guid2023, "2023", KaReWe.getClientListDataSet(), true);
             Assert.Equal(0, k.dataSetKaReWe.BuchungOutput.Count);
             KaReWe.readYears.Clear();
             k.readServiceProviderData("DATEN1", "29098", "10001", Guid2023, "2023", KaReWe.getClientListDataSet(), true);
             Assert.Equal("12-2023/0001", k.dataSetKaReWe.BuchungOutput[0].Stapel);
+            KaReWe.readYears.Clear();
+        }
+
+        [Fact]
+        public void Job4_ServiceProviderDebitBookingShowsS()
+        {
+            KaReWe.getCurrentDataPathPro("29098", "10001");
+            KaReWe k = create();
+            KaReWe.readYears.Clear();
+            k.readServiceProviderData("DATEN1", "29098", "10001", Guid2023, "2023", KaReWe.getClientListDataSet(), true);
+            Assert.Equal(1, k.dataSetKaReWe.BuchungOutput.Count);
+            Assert.Equal("S", k.dataSetKaReWe.BuchungOutput[0].SH);
+            KaReWe.readYears.Clear();
+        }
+
+        [Fact]
+        public void Job4_CachedYearServesOnlyItsClientAndPath()
+        {
+            // Client 10001 (DATEN1) and client 10003 (DATEN4) both have the fiscal year 20220101.
+            KaReWe k = create();
+            KaReWe.readYears.Clear();
+            KaReWe.getDataPathPro("29098", "10001");
+            k.readServiceProviderData("DATEN1", "29098", "10001", Guid2022, "2022", KaReWe.getClientListDataSet(), true);
+            Assert.Equal(1, k.dataSetKaReWe.BuchungOutput.Count);
+
+            KaReWe.getDataPathPro("29098", "10003");
+            k.readServiceProviderData("DATEN4", "29098", "10003", Guid2022, "2022", KaReWe.getClientListDataSet(), true);
+            Assert.Equal(0, k.dataSetKaReWe.BuchungOutput.Count);
+            k.readServiceProviderData("DATEN4", "29098", "10003", "D2A7F1C4-5B3E-4F60-9A21-7C8D9E0F1A2B", "2022", KaReWe.getClientListDataSet(), true);
+            Assert.Equal("12-2022/0006", k.dataSetKaReWe.BuchungOutput[0].Stapel);
             KaReWe.readYears.Clear();
         }
 

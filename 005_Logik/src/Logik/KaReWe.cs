@@ -101,9 +101,8 @@ namespace Logik
         private static int _WJBeginnSP = -1;
 
         /// <summary>
-        /// Cache of service-provider results keyed only by the fiscal-year string, so a year
-        /// already read is served from here by readServiceProviderData. Because the key holds
-        /// neither the path nor the client, an entry is reused for any of them.
+        /// Cache of service-provider results keyed by data path, consultant, client and fiscal-year
+        /// string, so a year already read for them is served from here by readServiceProviderData.
         /// </summary>
         public static Dictionary<string, DataSetServiceProvider> readYears = new Dictionary<string, DataSetServiceProvider>();
 
@@ -1365,26 +1364,28 @@ namespace Logik
                                     }   
    
                                 // Cached years are imported into the cleared dsLogikSP, so no
-                                // service call is made for them.
-                                if (readYears.ContainsKey(year))
+                                // service call is made for them. A year is cached per data path
+                                // and client, e.g. DATEN1;29098;10001;20230101.
+                                string key = strDatapath + ";" + strBerater + ";" + strMandant + ";" + year;
+                                if (readYears.ContainsKey(key))
                                     {
                                         this.dsLogikSP.Clear();
-                                        foreach (DataSetServiceProvider.PrimanotaRow dr in readYears[year].Primanota)
+                                        foreach (DataSetServiceProvider.PrimanotaRow dr in readYears[key].Primanota)
                                         {
                                             this.dsLogikSP.Primanota.ImportRow(dr);
                                         }
 
-                                        foreach (DataSetServiceProvider.VerwaltIRow dr in readYears[year].VerwaltI)
+                                        foreach (DataSetServiceProvider.VerwaltIRow dr in readYears[key].VerwaltI)
                                         {
                                             this.dsLogikSP.VerwaltI.ImportRow(dr);
                                         }
 
-                                        foreach (DataSetServiceProvider.BuchungsstapelInfoRow dr in readYears[year].BuchungsstapelInfo)
+                                        foreach (DataSetServiceProvider.BuchungsstapelInfoRow dr in readYears[key].BuchungsstapelInfo)
                                         {
                                             this.dsLogikSP.BuchungsstapelInfo.ImportRow(dr);
                                         }
 
-                                        foreach (DataSetServiceProvider.VorschlagsbuchenRow dr in readYears[year].Vorschlagsbuchen)
+                                        foreach (DataSetServiceProvider.VorschlagsbuchenRow dr in readYears[key].Vorschlagsbuchen)
                                         {
                                             this.dsLogikSP.Vorschlagsbuchen.ImportRow(dr);
                                         }
@@ -1429,7 +1430,7 @@ namespace Logik
                                         dsTemp1.Vorschlagsbuchen.ImportRow(dr);
                                     }
 
-                                    readYears.Add(year, dsTemp1);
+                                    readYears.Add(key, dsTemp1);
                                 }
 
                         this.createServiceProviderOutput(guid);
@@ -1606,12 +1607,12 @@ namespace Logik
                                 if (rw.StapelId.Equals(stapelId) && rw.BelegId == belegId)
                                 {
                                     // DBNull values map to -1, 0 or empty strings, an UmsatzSH of
-                                    // null becomes S, 72 becomes H and any other value becomes
-                                    // empty. Account numbers pass through adjustKtoNr, and a ZI of
-                                    // 0 is shown as empty.
+                                    // 72 becomes H and any other value, null included, becomes S.
+                                    // Account numbers pass through adjustKtoNr, and a ZI of 0 is
+                                    // shown as empty.
                                     this.ds.BuchungOutput.AddBuchungOutputRow(getStapelNrSP(rw.StapelId), rw.IsNrNull() ? -1 : rw.Nr,
                                         rw.IsWaehrungNull() ? "" : rw.Waehrung, rw.IsUmsatzNull() ? "" : rw.Umsatz.ToString(),
-                                        rw.IsUmsatzSHNull() ? "S" : rw.UmsatzSH == 72 ? "H" : "", rw.IsBuNull() ? "" : rw.Bu.ToString(), rw.IsGegenkontoNrNull() ? 0 : adjustKtoNr(rw.GegenkontoNr),
+                                        rw.IsUmsatzSHNull() ? "S" : rw.UmsatzSH == 72 ? "H" : "S", rw.IsBuNull() ? "" : rw.Bu.ToString(), rw.IsGegenkontoNrNull() ? 0 : adjustKtoNr(rw.GegenkontoNr),
                                        rw.IsBelegfeld1Null() ? "" : rw.Belegfeld1, rw.IsBelegfeld2Null() ? "" : rw.Belegfeld2, rw.Datum, rw.IsKontoNrNull() ? 0 : adjustKtoNr(rw.KontoNr),
                                        rw.IsKost1Null() ? "" : rw.Kost1.ToString(), rw.IsKost2Null() ? "" : rw.Kost2, rw.IsMenge1WertNull() ? "" : rw.Menge1Wert.ToString(),
                                        rw.IsSkontoNull() ? "" : rw.Skonto.ToString(), rw.IsTextNull() ? "" : rw.Text, rw.IsEuInformationenNull() ? "" : rw.EuInformationen,rw.IsWkzBasisNull() ? "" : rw.WkzBasis,
