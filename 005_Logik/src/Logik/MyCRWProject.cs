@@ -518,8 +518,8 @@ namespace Logik
         /// <summary>
         /// Opens the service-provider connection only when none exists, so later calls keep the
         /// first connection even if their arguments differ. SecurityElement.Escape turns characters
-        /// such as &amp; and &lt; into XML entities inside the context string, and failures are
-        /// swallowed.
+        /// such as &amp; and &lt; into XML entities inside the context string. A connection that
+        /// fails to open is dropped and the failure goes to the caller.
         /// </summary>
         internal void openBRIDALIOConnection(string datapath, string strBerater, string strMandant, string beginnWJ)
         {
@@ -535,6 +535,8 @@ namespace Logik
             }
             catch
             {
+                bridalioConnection = null;
+                throw;
             }
         }
 
