@@ -166,7 +166,7 @@ namespace Logik
                 System.Diagnostics.Trace.WriteLine(strTrace, "Info");
 
                 // Lists every file of the program directory, even when the log itself goes to
-                // LogPfad; the value written after Changed is each file's last access time.
+                // LogPfad; the value written after Changed is each file's last write time.
                 string[] files = System.IO.Directory.GetFiles(Logik.Tools.getCurrentDir());
                 for (int i = 0; i < files.Length; i++)
                 {
@@ -175,16 +175,17 @@ namespace Logik
                         System.IO.FileInfo fileinfo = new System.IO.FileInfo(files[i]);
                         if (fileinfo != null)
                         {
-                            strTrace = fileinfo.Name + ", Created: " + fileinfo.CreationTime.ToString() + ", Changed: " + fileinfo.LastAccessTime.ToString();
+                            strTrace = fileinfo.Name + ", Created: " + fileinfo.CreationTime.ToString() + ", Changed: " + fileinfo.LastWriteTime.ToString();
                             System.Diagnostics.Trace.WriteLine(strTrace, "Info");
                         }
                     }
                 }
 
                 // Closing the writer also closes the FileStream, which frees the file so
-                // appendTrace can reopen it.
+                // appendTrace can reopen it; the listener is then taken out of the collection.
                 writer.Flush();
                 writer.Close();
+                System.Diagnostics.Debug.Listeners.Remove(writer);
             }
             catch (Exception)
             {
@@ -244,6 +245,7 @@ namespace Logik
 
                 writer.Flush();
                 writer.Close();
+                System.Diagnostics.Debug.Listeners.Remove(writer);
             }
             catch (Exception)
             {
@@ -562,23 +564,28 @@ namespace Logik
 
         /// <summary>
         /// Runs one XML command over bridalioConnection and appends the result rows to dt, so
-        /// openBRIDALIOConnection must have run first. A null dt returns at once, and a failure is only
-        /// written to the trace as a stack trace, leaving dt with whatever was filled.
+        /// openBRIDALIOConnection must have run first. A null dt returns at once; a failure is written
+        /// to the trace as a stack trace and passed on to the caller, and the adapter is closed either way.
         /// </summary>
         private void execServiceProviderCommand(DataTable dt, string strCommand)
         {
+            IServiceDataAdapter sda = null;
             try
             {
                 if (dt == null) return;
 
-                IServiceDataAdapter sda = ServiceProviderFactory.GetObject(typeof(IServiceDataAdapter)) as IServiceDataAdapter;
+                sda = ServiceProviderFactory.GetObject(typeof(IServiceDataAdapter)) as IServiceDataAdapter;
                 sda.Open(strCommand, bridalioConnection);
                 sda.Fill(dt);
-                sda.Close();
             }
             catch (Exception exc)
             {
                 appendTrace(exc.StackTrace, "Error");
+                throw;
+            }
+            finally
+            {
+                if (sda != null) sda.Close();
             }
         }
 
@@ -632,7 +639,7 @@ namespace Logik
         /// Needs ds.Primanota to be filled first, for example by readServiceProviderPrimanota. It
         /// sends one request per Primanota row with that row's StapelId and BelegId, then keeps
         /// only references whose Verweisart is exactly the string "1". A null ds returns at once,
-        /// and other failures end quietly with the rows read so far.
+        /// and other failures are passed on to the caller.
         /// </summary>
         internal void readServiceProviderVorschlagsbuchen(DataSetServiceProvider ds)
         {
@@ -664,7 +671,9 @@ namespace Logik
 
             }
             catch
-            { }
+            {
+                throw;
+            }
         }
 
     }
