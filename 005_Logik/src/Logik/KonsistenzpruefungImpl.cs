@@ -331,6 +331,7 @@ namespace Logik
             catch (Exception e)
             {
                 result = false;
+                this.myCRWProject.closeBRIDALIOConnection();
                 this.MessageBox(e.ToString());
             }
 
@@ -869,6 +870,7 @@ namespace Logik
             catch (Exception e)
             {
                 result = false;
+                this.myCRWProject.closeBRIDALIOConnection();
                 this.MessageBox(e.StackTrace);
             }
             return result;
@@ -908,7 +910,7 @@ namespace Logik
         /// <summary>
         /// Rebuilds BuchungZusatzinfo from the proposal rows. The source system and link are joined
         /// into Info in the same prefix-space-id form that the non-Pro rows use. Errors stop the
-        /// copy silently.
+        /// copy and are passed on to the caller.
         /// </summary>
         private void copyProBelege()
         {
@@ -936,13 +938,13 @@ namespace Logik
             }
             catch
             {
-
+                throw;
             }
         }
 
         /// <summary>
         /// Rebuilds Einzelbuchung from the primanota rows, replacing service-provider nulls with 0
-        /// or empty strings. An exception stops the copy and keeps the rows added so far.
+        /// or empty strings. An exception stops the copy and is passed on to the caller.
         /// </summary>
         private void copyProBuchungen()
         {
@@ -985,7 +987,7 @@ namespace Logik
             }
             catch
             {
-
+                throw;
             }
         }
 
@@ -1115,6 +1117,7 @@ namespace Logik
             }
             catch (Exception e)
             {
+                this.myCRWProject.closeBRIDALIOConnection();
                 MessageBox(e.StackTrace);
             }
             return result;
@@ -1142,11 +1145,10 @@ namespace Logik
                         BindingFlags.GetProperty, null, excelApp, null);
                     object workBook = workBooks.GetType().InvokeMember("Add",
                         BindingFlags.InvokeMethod, null, workBooks, null);
-                    // Getting Sheets with the argument Tabelle1 selects the sheet with that name.
-                    // A workbook whose first sheet has another name makes this call throw, and the
-                    // catch shows the stack trace.
+                    // Getting Sheets with the argument 1 selects the first sheet, whatever its name
+                    // in the installed language.
                     object workSheets = workBook.GetType().InvokeMember("Sheets",
-                        BindingFlags.GetProperty, null, workBook, new object[] { "Tabelle1" });
+                        BindingFlags.GetProperty, null, workBook, new object[] { 1 });
                     object range = workSheets.GetType().InvokeMember("Range",
                         BindingFlags.GetProperty, null, workSheets, new object[] { "A1" });
                     // The grid is copied as tab-separated text through the clipboard and pasted at
@@ -1165,6 +1167,7 @@ namespace Logik
                     workBook = null;
                     workBooks = null;
                     excelApp = null;
+                    result = true;
                 }
                 else
                 {
