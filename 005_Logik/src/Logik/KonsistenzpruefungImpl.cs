@@ -331,6 +331,7 @@ namespace Logik
             catch (Exception e)
             {
                 result = false;
+                this.myCRWProject.closeBRIDALIOConnection();
                 this.MessageBox(e.ToString());
             }
 
@@ -384,14 +385,16 @@ namespace Logik
                         belegId = (int)dsLogik.BuchungZusatzinfo.Rows[i][dsLogik.BuchungZusatzinfo.BelegIdColumn];
                     }
 
-                    // A posting matches when its batch id, receipt id and batch number all equal
-                    // those of the receipt row. Both tables get VorlNr from getStapelNrSP, so the
-                    // numbers line up.
+                    // A posting matches when its batch number and, in the Pro path, its batch id
+                    // and receipt id, otherwise its input record number (Bs_zl), equal those of
+                    // the receipt row. In the Pro path both tables get VorlNr from getStapelNrSP,
+                    // so the numbers line up.
                     for (int j = 0; j < dsLogik.Einzelbuchung.Rows.Count; j++)
                     {
-                        if (myCRWProject.isProBestand
-                            && stapelId == (int)dsLogik.Einzelbuchung.Rows[j][dsLogik.Einzelbuchung.StapelIdColumn]
-                            && belegId == (int)dsLogik.Einzelbuchung.Rows[j][dsLogik.Einzelbuchung.BelegIdColumn]
+                        if ((myCRWProject.isProBestand
+                            ? stapelId == (int)dsLogik.Einzelbuchung.Rows[j][dsLogik.Einzelbuchung.StapelIdColumn]
+                              && belegId == (int)dsLogik.Einzelbuchung.Rows[j][dsLogik.Einzelbuchung.BelegIdColumn]
+                            : bsnr == dsLogik.Einzelbuchung[j].Eingabesatznr)
                             && vorlNr.Equals((String)dsLogik.Einzelbuchung.Rows[j][dsLogik.Einzelbuchung.VorlNrColumn]))
                         {
                             DataSetKaReWe.EinzelbuchungRow newRow = einzelbuchungsInfo.NewEinzelbuchungRow();
@@ -867,6 +870,7 @@ namespace Logik
             catch (Exception e)
             {
                 result = false;
+                this.myCRWProject.closeBRIDALIOConnection();
                 this.MessageBox(e.StackTrace);
             }
             return result;
@@ -906,7 +910,7 @@ namespace Logik
         /// <summary>
         /// Rebuilds BuchungZusatzinfo from the proposal rows. The source system and link are joined
         /// into Info in the same prefix-space-id form that the non-Pro rows use. Errors stop the
-        /// copy silently.
+        /// copy and are passed on to the caller.
         /// </summary>
         private void copyProBelege()
         {
@@ -934,13 +938,13 @@ namespace Logik
             }
             catch
             {
-
+                throw;
             }
         }
 
         /// <summary>
         /// Rebuilds Einzelbuchung from the primanota rows, replacing service-provider nulls with 0
-        /// or empty strings. An exception stops the copy and keeps the rows added so far.
+        /// or empty strings. An exception stops the copy and is passed on to the caller.
         /// </summary>
         private void copyProBuchungen()
         {
@@ -983,7 +987,7 @@ namespace Logik
             }
             catch
             {
-
+                throw;
             }
         }
 
@@ -1113,6 +1117,7 @@ namespace Logik
             }
             catch (Exception e)
             {
+                this.myCRWProject.closeBRIDALIOConnection();
                 MessageBox(e.StackTrace);
             }
             return result;
@@ -1140,11 +1145,10 @@ namespace Logik
                         BindingFlags.GetProperty, null, excelApp, null);
                     object workBook = workBooks.GetType().InvokeMember("Add",
                         BindingFlags.InvokeMethod, null, workBooks, null);
-                    // Getting Sheets with the argument Tabelle1 selects the sheet with that name.
-                    // A workbook whose first sheet has another name makes this call throw, and the
-                    // catch shows the stack trace.
+                    // Getting Sheets with the argument 1 selects the first sheet, whatever its name
+                    // in the installed language.
                     object workSheets = workBook.GetType().InvokeMember("Sheets",
-                        BindingFlags.GetProperty, null, workBook, new object[] { "Tabelle1" });
+                        BindingFlags.GetProperty, null, workBook, new object[] { 1 });
                     object range = workSheets.GetType().InvokeMember("Range",
                         BindingFlags.GetProperty, null, workSheets, new object[] { "A1" });
                     // The grid is copied as tab-separated text through the clipboard and pasted at
@@ -1163,6 +1167,7 @@ namespace Logik
                     workBook = null;
                     workBooks = null;
                     excelApp = null;
+                    result = true;
                 }
                 else
                 {
