@@ -667,6 +667,12 @@ namespace Beleginfo
                                             kaReWe.CheckAllWJ = true;
                                         }
                                     }
+                                    else
+                                    {
+                                        // Any other database error goes to the outer handler,
+                                        // as a retry would fail the same way.
+                                        throw e;
+                                    }
                                 }
                             }
 
@@ -1399,9 +1405,24 @@ namespace Beleginfo
                                         }//end if brm
                                         else
                                         {
+                                            // Once every fiscal year was tried, the search ends
+                                            // as in getNotFoundGuids.
+                                            if (kaReWe.IsCompleted)
+                                            {
+                                                appendTrace("Beleg in keinem WJ gefunden", "Info");
+                                                kaReWe.IsCompleted = false;
+                                                kaReWe.clearWJDictonary();
+                                                break;
+                                            }
                                             this.kaReWe.CheckAllWJ = true;
                                         }
                                     }
+                                }
+                                else
+                                {
+                                    // Any other database error goes to the outer handler, as a
+                                    // retry would fail the same way.
+                                    throw e;
                                 }
                             }
                             catch (FormatException e)
