@@ -1436,7 +1436,8 @@ namespace Beleginfo
                                 break;
                             }
                         }
-                        kaReWe.FoundInWJ = Int32.Parse(wj);
+                        // wj stays empty when the date or the data path is missing.
+                        if (wj != "") kaReWe.FoundInWJ = Int32.Parse(wj);
                         Tools.endStatus(this);
                     }
                     // The display step runs whenever the output table exists, even with zero rows.
