@@ -1971,7 +1971,10 @@ namespace Beleginfo
                 }
             }
             catch
-            { }
+            {
+                // A failed read in readVerwaltI leaves its status window open otherwise.
+                Tools.terminateStatus(this);
+            }
             if (kaReWe != null)
             {
                 try

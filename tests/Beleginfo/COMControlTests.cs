@@ -103,6 +103,17 @@ namespace Tests.Beleginfo
         }
 
         [Fact]
+        public void check_ClientWithoutServiceProviderPath_LeavesNoStatusWindowOpen()
+        {
+            // client 10009 has no data path at the service provider: the classic route reads the
+            // data over OLE DB, which fails here as with a missing data path
+            ICOMControlInterface ctl = newControl("29098", "10009");
+            ctl.check(G2, "20.01.2023", G2);
+            Assert.Equal(new[] { "Terminated 0 " }, m_events);
+            Assert.DoesNotContain(Application.OpenForms.OfType<TORDEREL.Customizing.frmWait>(), f => f.Visible);
+        }
+
+        [Fact]
         public void getNotFoundGuids_ReturnsReceiptsWithoutBookings()
         {
             ICOMControlInterface ctl = newControl("29098", "10001");
