@@ -415,6 +415,11 @@ namespace Beleginfo
                         teil = "0" + tmp;
                         i++;
                     }
+                    if (tmp.Length > 2)
+                    {
+                        teil = tmp;
+                        i++;
+                    }
                 }
                 else
                 {
@@ -884,7 +889,7 @@ namespace Beleginfo
                 {
                     for (int i = 0; i < this.kaReWe.dataSetKaReWe.BuchungOutput.Count; i++)
                     {
-                        this.appendTrace("Buchung: " + i.ToString() + 1, "Info");
+                        this.appendTrace("Buchung: " + (i + 1).ToString(), "Info");
                         for (int y = 0; y < this.kaReWe.dataSetKaReWe.BuchungOutput.Columns.Count; y++)
                         {
                             this.appendTrace(this.kaReWe.dataSetKaReWe.BuchungOutput.Columns[y].ColumnName + ": " + this.kaReWe.dataSetKaReWe.BuchungOutput[i][y].ToString(), "Info");
@@ -1459,7 +1464,7 @@ namespace Beleginfo
                         {
                             for (int i = 0; i < this.kaReWe.dataSetKaReWe.BuchungOutput.Count; i++)
                             {
-                                this.appendTrace("Buchung: " + i.ToString() + 1, "Info");
+                                this.appendTrace("Buchung: " + (i + 1).ToString(), "Info");
                                 for (int y = 0; y < this.kaReWe.dataSetKaReWe.BuchungOutput.Columns.Count; y++)
                                 {
                                     this.appendTrace(this.kaReWe.dataSetKaReWe.BuchungOutput.Columns[y].ColumnName + ": " + this.kaReWe.dataSetKaReWe.BuchungOutput[i][y].ToString(), "Info");
@@ -1613,11 +1618,12 @@ namespace Beleginfo
             finally
             {
                 // Runs for every nested call too, so the connection is released and the dialog
-                // reference dropped as each step returns.
+                // disposed and dropped as each step returns.
                 if (kaReWe != null) kaReWe.endAccess();
                 Tools.terminateStatus(this);
                 if (this.frmErgebnisListe != null)
                 {
+                    this.frmErgebnisListe.Dispose();
                     this.frmErgebnisListe = null;
                 }
                 this.Refresh();
@@ -2080,6 +2086,7 @@ namespace Beleginfo
                 // file in append mode for each line.
                 ttl.Flush();
                 ttl.Close();
+                Debug.Listeners.Remove(ttl);
             }
             catch (Exception e)
             {
@@ -2128,6 +2135,7 @@ namespace Beleginfo
                 Trace.WriteLine(strTrace, strCategory);
                 ttl.Flush();
                 ttl.Close();
+                Debug.Listeners.Remove(ttl);
             }
             catch (Exception e)
             {

@@ -432,8 +432,13 @@ namespace Beleginfo
                     msgBox.Show(this);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                initMsgBox();
+                msgBox.AllowSaveResponse = false;
+                msgBox.Icon = MessageBoxExIcon.Error;
+                msgBox.Text = "Der Druck ist fehlgeschlagen: " + ex.Message;
+                msgBox.Show(this);
             }
         }
 
