@@ -415,6 +415,11 @@ namespace Beleginfo
                         teil = "0" + tmp;
                         i++;
                     }
+                    if (tmp.Length > 2)
+                    {
+                        teil = tmp;
+                        i++;
+                    }
                 }
                 else
                 {
@@ -667,6 +672,12 @@ namespace Beleginfo
                                             kaReWe.CheckAllWJ = true;
                                         }
                                     }
+                                    else
+                                    {
+                                        // Any other database error goes to the outer handler,
+                                        // as a retry would fail the same way.
+                                        throw e;
+                                    }
                                 }
                             }
 
@@ -878,7 +889,7 @@ namespace Beleginfo
                 {
                     for (int i = 0; i < this.kaReWe.dataSetKaReWe.BuchungOutput.Count; i++)
                     {
-                        this.appendTrace("Buchung: " + i.ToString() + 1, "Info");
+                        this.appendTrace("Buchung: " + (i + 1).ToString(), "Info");
                         for (int y = 0; y < this.kaReWe.dataSetKaReWe.BuchungOutput.Columns.Count; y++)
                         {
                             this.appendTrace(this.kaReWe.dataSetKaReWe.BuchungOutput.Columns[y].ColumnName + ": " + this.kaReWe.dataSetKaReWe.BuchungOutput[i][y].ToString(), "Info");
@@ -1399,9 +1410,24 @@ namespace Beleginfo
                                         }//end if brm
                                         else
                                         {
+                                            // Once every fiscal year was tried, the search ends
+                                            // as in getNotFoundGuids.
+                                            if (kaReWe.IsCompleted)
+                                            {
+                                                appendTrace("Beleg in keinem WJ gefunden", "Info");
+                                                kaReWe.IsCompleted = false;
+                                                kaReWe.clearWJDictonary();
+                                                break;
+                                            }
                                             this.kaReWe.CheckAllWJ = true;
                                         }
                                     }
+                                }
+                                else
+                                {
+                                    // Any other database error goes to the outer handler, as a
+                                    // retry would fail the same way.
+                                    throw e;
                                 }
                             }
                             catch (FormatException e)
@@ -1415,7 +1441,8 @@ namespace Beleginfo
                                 break;
                             }
                         }
-                        kaReWe.FoundInWJ = Int32.Parse(wj);
+                        // wj stays empty when the date or the data path is missing.
+                        if (wj != "") kaReWe.FoundInWJ = Int32.Parse(wj);
                         Tools.endStatus(this);
                     }
                     // The display step runs whenever the output table exists, even with zero rows.
@@ -1437,7 +1464,7 @@ namespace Beleginfo
                         {
                             for (int i = 0; i < this.kaReWe.dataSetKaReWe.BuchungOutput.Count; i++)
                             {
-                                this.appendTrace("Buchung: " + i.ToString() + 1, "Info");
+                                this.appendTrace("Buchung: " + (i + 1).ToString(), "Info");
                                 for (int y = 0; y < this.kaReWe.dataSetKaReWe.BuchungOutput.Columns.Count; y++)
                                 {
                                     this.appendTrace(this.kaReWe.dataSetKaReWe.BuchungOutput.Columns[y].ColumnName + ": " + this.kaReWe.dataSetKaReWe.BuchungOutput[i][y].ToString(), "Info");
@@ -1591,11 +1618,12 @@ namespace Beleginfo
             finally
             {
                 // Runs for every nested call too, so the connection is released and the dialog
-                // reference dropped as each step returns.
+                // disposed and dropped as each step returns.
                 if (kaReWe != null) kaReWe.endAccess();
                 Tools.terminateStatus(this);
                 if (this.frmErgebnisListe != null)
                 {
+                    this.frmErgebnisListe.Dispose();
                     this.frmErgebnisListe = null;
                 }
                 this.Refresh();
@@ -1949,7 +1977,10 @@ namespace Beleginfo
                 }
             }
             catch
-            { }
+            {
+                // A failed read in readVerwaltI leaves its status window open otherwise.
+                Tools.terminateStatus(this);
+            }
             if (kaReWe != null)
             {
                 try
@@ -2055,6 +2086,7 @@ namespace Beleginfo
                 // file in append mode for each line.
                 ttl.Flush();
                 ttl.Close();
+                Debug.Listeners.Remove(ttl);
             }
             catch (Exception e)
             {
@@ -2103,6 +2135,7 @@ namespace Beleginfo
                 Trace.WriteLine(strTrace, strCategory);
                 ttl.Flush();
                 ttl.Close();
+                Debug.Listeners.Remove(ttl);
             }
             catch (Exception e)
             {
