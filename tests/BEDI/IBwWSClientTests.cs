@@ -5,6 +5,8 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading;
 using BelegService;
 using TORDEREL.BEDI;
 using Xunit;
@@ -83,6 +85,53 @@ namespace Tests.BEDI {
             Assert.True(new IBwWSClient().checkVersion("1.5.0.0"));
             Assert.False(new IBwWSClient().checkVersion("1.4.9.0"));
             Assert.True(new IBwWSClient().checkProxy("", "benutzer", "kennwort"));
+        }
+
+        [Fact]
+        public void Job3_Proxy407RetriedWithTheLoginGiven() {
+            // The redirect is resolved through the stand-in first, so the clients below send only
+            // their calls through the proxy, which asks for a login (benutzer/geheim) and relays.
+            new IBwWSClient().getBelegMandanten();
+            IWebProxy standard = WebRequest.DefaultWebProxy;
+            int port = standard.GetProxy(new Uri(ServiceUrl)).Port + 1;
+            HttpListener proxy = new HttpListener();
+            proxy.Prefixes.Add("http://+:" + port + "/");
+            proxy.Start();
+            new Thread(() => {
+                while(proxy.IsListening) {
+                    HttpListenerContext ctx;
+                    try { ctx = proxy.GetContext(); } catch(Exception) { return; }
+                    if(ctx.Request.Headers["Proxy-Authorization"] != "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("benutzer:geheim"))) {
+                        ctx.Response.StatusCode = 407;
+                        ctx.Response.AddHeader("Proxy-Authenticate", "Basic realm=\"Proxy\"");
+                        ctx.Response.Close();
+                        continue;
+                    }
+                    using(WebClient weiter = new WebClient { Proxy = standard }) {
+                        weiter.Headers["Content-Type"] = ctx.Request.ContentType;
+                        ctx.Response.ContentType = "text/xml; charset=utf-8";
+                        ctx.Response.Close(weiter.UploadData(ctx.Request.Url, new BinaryReader(ctx.Request.InputStream).ReadBytes((int)ctx.Request.ContentLength64)), false);
+                    }
+                }
+            }) { IsBackground = true }.Start();
+            try {
+                // Each client meets the proxy without a login, is given one and repeats its call.
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+                IBwWSClient client = new IBwWSClient();
+                Assert.Throws<WebException>(() => client.getBelegMandanten());
+                Assert.True(client.checkProxy("", "benutzer", "geheim"));
+                Assert.Contains(client.getBelegMandanten(), m => m.mandant == Mandant);
+
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+                client = new IBwWSClient();
+                Assert.Throws<WebException>(() => client.getBelegTypen(Berater, Mandant));
+                Assert.True(client.checkProxy("", "benutzer", "geheim"));
+                Assert.True(client.setBelegInfo(Berater, Mandant, new[] { new TOWSBeleg { guid = Guid.NewGuid().ToString().ToUpperInvariant(), belegtyp = "Kasse" } }));
+            }
+            finally {
+                WebRequest.DefaultWebProxy = standard;
+                proxy.Stop();
+            }
         }
 
         [Fact]

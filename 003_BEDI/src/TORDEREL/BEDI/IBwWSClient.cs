@@ -2,8 +2,8 @@
  * Wraps the generated SOAP proxy for the receipt service and turns its failures into
  * BEDIHttpException. Every public call first runs Init, which creates the proxy once, resolves the
  * fixed endpoint through HttpRedirectionManager and attaches the client certificate. Each call
- * then invokes one service operation and retries once with the stored User and Password when an
- * HttpException reports 407. SOAP faults coded BelegWSException go to handleWSException, and
+ * then invokes one service operation and retries once with the stored User and Password when a
+ * WebException reports 407. SOAP faults coded BelegWSException go to handleWSException, and
  * everything else is wrapped. Three calls also install a process-wide server certificate check
  * before calling.
  */
@@ -17,8 +17,8 @@ using System.Web;
 namespace TORDEREL.BEDI {
     public class IBwWSClient {
         /// <summary>
-        /// Used as credentials for the single retry after a 407 and cleared to empty when that
-        /// retry fails. Nothing in this class sets them to any other value.
+        /// Set by Init(proxy, user, pw), used as credentials for the single retry after a 407 and
+        /// cleared to empty when that retry fails.
         /// </summary>
         private String User = "";
         private String Password = "";
@@ -26,7 +26,7 @@ namespace TORDEREL.BEDI {
         /// <summary>
         /// Set at the end of whichever Init completes first. Both overloads return at once when it
         /// is true, so the proxy settings of Init(proxy, user, pw) apply only if it is the first
-        /// Init on this instance.
+        /// Init on this instance; its user and password are kept for the 407 retry either way.
         /// </summary>
         private Boolean isInit = false;
         public void Init() {
@@ -45,6 +45,8 @@ namespace TORDEREL.BEDI {
             this.isInit = true;
         }
         public void Init(String proxy, String user, String pw) {
+            this.User = user;
+            this.Password = pw;
             if(this.isInit) return;
             Uri uri = new Uri("http://ws.vendor.example/ibwWS2/services/IbwWSService");
             if(this.ws == null) {
@@ -72,14 +74,14 @@ namespace TORDEREL.BEDI {
                 LogFile.getLogger().Log(this.ws.Url + "--> getBelegMandanten()");
                 return this.ws.getBelegMandanten();
             }
-            catch(HttpException ex) {
+            catch(WebException ex) {
                 // A 407 means the proxy wants authentication. The call is repeated once with the
                 // stored credentials; if that also fails, they are cleared and the second failure
                 // is rethrown as is.
-                if(ex.GetHttpCode() == 407) {
+                if((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.ProxyAuthenticationRequired) {
                     try {
                         if(this.ws.Proxy != null) {
-                            this.ws.Credentials = new NetworkCredential(this.User, this.Password);
+                            this.ws.Proxy.Credentials = new NetworkCredential(this.User, this.Password);
                         }
                         return this.ws.getBelegMandanten();
                     }
@@ -115,8 +117,8 @@ namespace TORDEREL.BEDI {
                 this.Init();
                 return this.ws.getBelegTypen(berater, mandant);
             }
-            catch(HttpException ex) {
-                if(ex.GetHttpCode() == 407) {
+            catch(WebException ex) {
+                if((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.ProxyAuthenticationRequired) {
                     try {
                         if(this.ws.Proxy != null) {
                             this.ws.Proxy.Credentials = new NetworkCredential(this.User, this.Password);
@@ -161,8 +163,8 @@ namespace TORDEREL.BEDI {
                     return null;
                 }
             }
-            catch(HttpException ex) {
-                if(ex.GetHttpCode() == 407) {
+            catch(WebException ex) {
+                if((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.ProxyAuthenticationRequired) {
                     try {
                         if(this.ws.Proxy != null) {
                             this.ws.Proxy.Credentials = new NetworkCredential(this.User, this.Password);
@@ -227,8 +229,8 @@ namespace TORDEREL.BEDI {
 
                 return ret;
             }
-            catch(HttpException ex) {
-                if(ex.GetHttpCode() == 407) {
+            catch(WebException ex) {
+                if((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.ProxyAuthenticationRequired) {
                     try {
                         if(this.ws.Proxy != null) {
                             this.ws.Proxy.Credentials = new NetworkCredential(this.User, this.Password);
@@ -287,8 +289,8 @@ namespace TORDEREL.BEDI {
                     return null;
                 }
             }
-            catch(HttpException ex) {
-                if(ex.GetHttpCode() == 407) {
+            catch(WebException ex) {
+                if((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.ProxyAuthenticationRequired) {
                     try {
                         if(this.ws.Proxy != null) {
                             this.ws.Proxy.Credentials = new NetworkCredential(this.User, this.Password);
@@ -325,13 +327,13 @@ namespace TORDEREL.BEDI {
                 this.Init();
                 ret = this.ws.setBeleg(berater, mandant, toBelege);
             }
-            catch(HttpException ex) {
-                if(ex.GetHttpCode() == 407) {
+            catch(WebException ex) {
+                if((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.ProxyAuthenticationRequired) {
                     try {
                         if(this.ws.Proxy != null) {
                             this.ws.Proxy.Credentials = new NetworkCredential(this.User, this.Password);
                         }
-                        ret = this.ws.setBeleg(berater, mandant, toBelege);
+                        return this.ws.setBeleg(berater, mandant, toBelege);
                     }
                     catch(Exception e) {
                         this.User = "";
@@ -405,17 +407,18 @@ namespace TORDEREL.BEDI {
                 // version string and returns its boolean answer.
                 ret = this.ws.checkDllVersion("beleglinkpruefung", version);
             }
-            catch(WebException e) {
-                // A WebException leaves this method unwrapped, while the other calls wrap it
-                // through their general catch.
+            catch(WebException e) when((e.Response as HttpWebResponse)?.StatusCode != HttpStatusCode.ProxyAuthenticationRequired) {
+                // A WebException other than 407 leaves this method unwrapped, while the other
+                // calls wrap it.
                 throw e;
             }
-            catch(HttpException ex) {
-                if(ex.GetHttpCode() == 407) {
+            catch(WebException ex) {
+                if((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.ProxyAuthenticationRequired) {
                     try {
                         if(this.ws.Proxy != null) {
                             this.ws.Proxy.Credentials = new NetworkCredential(this.User, this.Password);
                         }
+                        return this.ws.checkDllVersion("beleglinkpruefung", version);
                     }
                     catch(Exception e) {
                         this.User = "";
