@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using BelegService;
 using TORDEREL.BEDI;
 using Xunit;
@@ -154,6 +155,34 @@ namespace Tests.BEDI {
             new IBwWSClient().getBelegMandanten();
 
             Assert.Equal(new[] { "GET " + ServiceUrl, "POST " + MovedUrl, "POST " + MovedUrl }, m_fixture.Host.Anfragen.Skip(start));
+        }
+
+        [Fact]
+        public void Job5_RelativeRedirectResolvedAgainstTheServiceUrl() {
+            Uri uri = new Uri("http://ws3.vendor.example/ibwWS2/services/IbwWSService");
+            Assert.True(HttpRedirectionManager.GetHttpRedirection(ref uri));
+            Assert.Equal("http://ws3.vendor.example/ibwWS3/services/IbwWSService", uri.AbsoluteUri);
+        }
+
+        [Fact]
+        public void Job5_ProbesReleaseTheirConnections() {
+            // Three new addresses per overload, more than the connections one host gets: each probe
+            // must give its connection back.
+            WebProxy standIn = new WebProxy(WebRequest.DefaultWebProxy.GetProxy(new Uri(ServiceUrl)));
+            Task probes = Task.Run(() => {
+                for(int i = 0; i < 3; i++) {
+                    Uri a = new Uri("http://ws.vendor.example/a" + i), b = new Uri("http://ws.vendor.example/b" + i), c = new Uri("http://ws.vendor.example/c" + i);
+                    Assert.False(HttpRedirectionManager.GetHttpRedirection(ref a));
+                    Assert.False(HttpRedirectionManager.GetHttpRedirection(ref b, standIn.Address.AbsoluteUri, new NetworkCredential()));
+                    Assert.False(HttpRedirectionManager.GetHttpRedirection(ref c, standIn));
+                }
+            });
+            try {
+                Assert.True(probes.Wait(20000));
+            }
+            finally {
+                ServicePointManager.FindServicePoint(new Uri("http://ws.vendor.example/"), standIn).CloseConnectionGroup("");
+            }
         }
 
         [Fact]

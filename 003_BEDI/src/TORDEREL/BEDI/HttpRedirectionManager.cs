@@ -43,14 +43,15 @@ namespace TORDEREL.BEDI {
                     // the five minute one that the shared settings call just set.
                     httpRequest.AllowAutoRedirect = false;
                     httpRequest.Timeout = 60000;
-                    HttpWebResponse httpResponse = httpRequest.GetResponse() as HttpWebResponse;
-                    // Only 307 counts as a redirect; any other successful status leaves redirUrl
-                    // equal to the input. Error statuses make GetResponse throw a WebException,
-                    // which passes out unwrapped and caches nothing, so the next call probes
-                    // again.
-                    if(httpResponse != null && httpResponse.StatusCode == HttpStatusCode.TemporaryRedirect) {
-                        redirUrl = httpResponse.Headers["Location"];
-                        ret = true;
+                    // Only 307 with a Location counts as a redirect; any other successful status
+                    // leaves redirUrl equal to the input. A relative Location is resolved against
+                    // the input. Error statuses make GetResponse throw a WebException, which
+                    // passes out unwrapped and caches nothing, so the next call probes again.
+                    using(HttpWebResponse httpResponse = httpRequest.GetResponse() as HttpWebResponse) {
+                        if(httpResponse != null && httpResponse.StatusCode == HttpStatusCode.TemporaryRedirect && httpResponse.Headers["Location"] != null) {
+                            redirUrl = new Uri(new Uri(url), httpResponse.Headers["Location"]).AbsoluteUri;
+                            ret = true;
+                        }
                     }
                     uriRedirections[url] = redirUrl;
                 }
@@ -109,10 +110,11 @@ namespace TORDEREL.BEDI {
 
                     httpRequest.AllowAutoRedirect = false;
                     httpRequest.Timeout = 60000;
-                    HttpWebResponse httpResponse = httpRequest.GetResponse() as HttpWebResponse;
-                    if(httpResponse != null && httpResponse.StatusCode == HttpStatusCode.TemporaryRedirect) {
-                        redirUrl = httpResponse.Headers["Location"];
-                        ret = true;
+                    using(HttpWebResponse httpResponse = httpRequest.GetResponse() as HttpWebResponse) {
+                        if(httpResponse != null && httpResponse.StatusCode == HttpStatusCode.TemporaryRedirect && httpResponse.Headers["Location"] != null) {
+                            redirUrl = new Uri(new Uri(url), httpResponse.Headers["Location"]).AbsoluteUri;
+                            ret = true;
+                        }
                     }
                     uriRedirections[url] = redirUrl;
                 }
@@ -141,10 +143,11 @@ namespace TORDEREL.BEDI {
 
                     httpRequest.AllowAutoRedirect = false;
                     httpRequest.Timeout = 60000;
-                    HttpWebResponse httpResponse = httpRequest.GetResponse() as HttpWebResponse;
-                    if(httpResponse != null && httpResponse.StatusCode == HttpStatusCode.TemporaryRedirect) {
-                        redirUrl = httpResponse.Headers["Location"];
-                        ret = true;
+                    using(HttpWebResponse httpResponse = httpRequest.GetResponse() as HttpWebResponse) {
+                        if(httpResponse != null && httpResponse.StatusCode == HttpStatusCode.TemporaryRedirect && httpResponse.Headers["Location"] != null) {
+                            redirUrl = new Uri(new Uri(url), httpResponse.Headers["Location"]).AbsoluteUri;
+                            ret = true;
+                        }
                     }
                     uriRedirections[url] = redirUrl;
                 }
