@@ -36,10 +36,12 @@ namespace TORDEREL.BEDI.Logging {
                 // The file is opened, appended to and closed for every line under a lock, so calls
                 // on this instance never interleave within the file.
                 StreamWriter oLogWriter = File.AppendText(m_sFile);
-
-                oLogWriter.WriteLine(sMsg);
-
-                oLogWriter.Close();
+                try {
+                    oLogWriter.WriteLine(sMsg);
+                }
+                finally {
+                    oLogWriter.Close();
+                }
 
                 Trace.Write(sMsg + "\n");
             }
