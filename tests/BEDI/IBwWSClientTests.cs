@@ -5,6 +5,9 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using BelegService;
 using TORDEREL.BEDI;
 using Xunit;
@@ -86,6 +89,53 @@ namespace Tests.BEDI {
         }
 
         [Fact]
+        public void Job3_Proxy407RetriedWithTheLoginGiven() {
+            // The redirect is resolved through the stand-in first, so the clients below send only
+            // their calls through the proxy, which asks for a login (benutzer/geheim) and relays.
+            new IBwWSClient().getBelegMandanten();
+            IWebProxy standard = WebRequest.DefaultWebProxy;
+            int port = standard.GetProxy(new Uri(ServiceUrl)).Port + 1;
+            HttpListener proxy = new HttpListener();
+            proxy.Prefixes.Add("http://+:" + port + "/");
+            proxy.Start();
+            new Thread(() => {
+                while(proxy.IsListening) {
+                    HttpListenerContext ctx;
+                    try { ctx = proxy.GetContext(); } catch(Exception) { return; }
+                    if(ctx.Request.Headers["Proxy-Authorization"] != "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("benutzer:geheim"))) {
+                        ctx.Response.StatusCode = 407;
+                        ctx.Response.AddHeader("Proxy-Authenticate", "Basic realm=\"Proxy\"");
+                        ctx.Response.Close();
+                        continue;
+                    }
+                    using(WebClient weiter = new WebClient { Proxy = standard }) {
+                        weiter.Headers["Content-Type"] = ctx.Request.ContentType;
+                        ctx.Response.ContentType = "text/xml; charset=utf-8";
+                        ctx.Response.Close(weiter.UploadData(ctx.Request.Url, new BinaryReader(ctx.Request.InputStream).ReadBytes((int)ctx.Request.ContentLength64)), false);
+                    }
+                }
+            }) { IsBackground = true }.Start();
+            try {
+                // Each client meets the proxy without a login, is given one and repeats its call.
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+                IBwWSClient client = new IBwWSClient();
+                Assert.Throws<WebException>(() => client.getBelegMandanten());
+                Assert.True(client.checkProxy("", "benutzer", "geheim"));
+                Assert.Contains(client.getBelegMandanten(), m => m.mandant == Mandant);
+
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+                client = new IBwWSClient();
+                Assert.Throws<WebException>(() => client.getBelegTypen(Berater, Mandant));
+                Assert.True(client.checkProxy("", "benutzer", "geheim"));
+                Assert.True(client.setBelegInfo(Berater, Mandant, new[] { new TOWSBeleg { guid = Guid.NewGuid().ToString().ToUpperInvariant(), belegtyp = "Kasse" } }));
+            }
+            finally {
+                WebRequest.DefaultWebProxy = standard;
+                proxy.Stop();
+            }
+        }
+
+        [Fact]
         public void Job4_ServiceFaultCodes() {
             IBwWSClient client = new IBwWSClient();
             BEDIHttpException e = Assert.Throws<BEDIHttpException>(() => client.getBelegTypen(Berater, "99"));
@@ -105,6 +155,34 @@ namespace Tests.BEDI {
             new IBwWSClient().getBelegMandanten();
 
             Assert.Equal(new[] { "GET " + ServiceUrl, "POST " + MovedUrl, "POST " + MovedUrl }, m_fixture.Host.Anfragen.Skip(start));
+        }
+
+        [Fact]
+        public void Job5_RelativeRedirectResolvedAgainstTheServiceUrl() {
+            Uri uri = new Uri("http://ws3.vendor.example/ibwWS2/services/IbwWSService");
+            Assert.True(HttpRedirectionManager.GetHttpRedirection(ref uri));
+            Assert.Equal("http://ws3.vendor.example/ibwWS3/services/IbwWSService", uri.AbsoluteUri);
+        }
+
+        [Fact]
+        public void Job5_ProbesReleaseTheirConnections() {
+            // Three new addresses per overload, more than the connections one host gets: each probe
+            // must give its connection back.
+            WebProxy standIn = new WebProxy(WebRequest.DefaultWebProxy.GetProxy(new Uri(ServiceUrl)));
+            Task probes = Task.Run(() => {
+                for(int i = 0; i < 3; i++) {
+                    Uri a = new Uri("http://ws.vendor.example/a" + i), b = new Uri("http://ws.vendor.example/b" + i), c = new Uri("http://ws.vendor.example/c" + i);
+                    Assert.False(HttpRedirectionManager.GetHttpRedirection(ref a));
+                    Assert.False(HttpRedirectionManager.GetHttpRedirection(ref b, standIn.Address.AbsoluteUri, new NetworkCredential()));
+                    Assert.False(HttpRedirectionManager.GetHttpRedirection(ref c, standIn));
+                }
+            });
+            try {
+                Assert.True(probes.Wait(20000));
+            }
+            finally {
+                ServicePointManager.FindServicePoint(new Uri("http://ws.vendor.example/"), standIn).CloseConnectionGroup("");
+            }
         }
 
         [Fact]
