@@ -1,5 +1,5 @@
 #!/bin/sh
-# Startet die Buchungssatz-Anzeige (007_Beleginfo) im Beispiel-Host mit den Stand-ins aus stubs/ und
+# Startet die Buchungssatz-Anzeige (Beleginfo) im Beispiel-Host mit den Stand-ins aus stubs/ und
 # ihren Beispieldaten (stubs/data, vom Host nach bin/.../data kopiert) und einem PDF-Drucker (CUPS).
 # Aufruf: stubs/start-beleginfo.sh <Berater> <Mandant> DoGuidInfo|check|getNotFoundGuids <Guids> <Daten> [<StartGuid>]
 set -e
