@@ -61,14 +61,14 @@ namespace TORDEREL.Customizing
             return sql.ToString();
         }
 
-        protected string translaterString(Hashtable tranlateTo, string inName)
+        protected string translaterString(Hashtable translateTo, string inName)
         {
             string str;
-            if (tranlateTo.ContainsKey(inName))
+            if (translateTo.ContainsKey(inName))
             {
                 // For column Nr mapped to K_NR this yields K_NR AS Nr, so the result columns keep
                 // the DataTable names.
-                str = tranlateTo[inName].ToString() + " AS " + inName;
+                str = translateTo[inName].ToString() + " AS " + inName;
             }
             else
             {

@@ -106,7 +106,7 @@ namespace TORDEREL.Customizing
                 if (this._ObPfad == "")
                 {
                     // get the OBPath by the DzsKontext 
-                    BindingFlags  invokeMethod = BindingFlags.DeclaredOnly | BindingFlags.Instance |
+                    BindingFlags  constructorFlags = BindingFlags.DeclaredOnly | BindingFlags.Instance |
                       BindingFlags.Public | BindingFlags.NonPublic;
 
                     string importPath = this._ImportPfad;
@@ -132,26 +132,26 @@ namespace TORDEREL.Customizing
                     krwInfoType = dllAssembly.GetType("TORDEREL.Interop.ANWKMPSRV.KrwInfoClass");
                     // CreateInstance with a null target constructs the class through its
                     // parameterless constructor.
-                    Object instanceKrwInfo = krwInfoType.InvokeMember("KrwInfoClass", invokeMethod | BindingFlags.CreateInstance, null, null, null);
+                    Object instanceKrwInfo = krwInfoType.InvokeMember("KrwInfoClass", constructorFlags | BindingFlags.CreateInstance, null, null, null);
 
 
                     // load AppInfoClass
                     dllAssembly = Assembly.Load("TORDEREL.KRDZS.Interop.DVREWEDZSKONTEXTSRV024, Version=1.0.100.0, Culture=neutral, PublicKeyToken=cbc631f1c682336b");
                     appInfoType = dllAssembly.GetType("TORDEREL.KRDZS.Interop.DVREWEDZSKONTEXTSRV024.AppInfoClass");
-                    Object instanceAppInfo = appInfoType.InvokeMember("AppInfoClass", invokeMethod | BindingFlags.CreateInstance, null, null, null);
+                    Object instanceAppInfo = appInfoType.InvokeMember("AppInfoClass", constructorFlags | BindingFlags.CreateInstance, null, null, null);
 
                     // AppInfoClass.Anwendung = DzsApplication.DzsApplication_KRW
                     dtype = dllAssembly.GetType("TORDEREL.KRDZS.Interop.DVREWEDZSKONTEXTSRV024.DzsApplication");
                     // Reads the enum field's value as int so it can be passed to the Anwendung
                     // setter.
-                    int Con = (int)dtype.InvokeMember("DzsApplication_KRW", BindingFlags.GetField, null, null, null);
+                    int krwApplication = (int)dtype.InvokeMember("DzsApplication_KRW", BindingFlags.GetField, null, null, null);
 
                     // KrwInfoClass.BasisComponentID
                     string sComp = (string)krwInfoType.InvokeMember(
                                    "BasisComponentID", BindingFlags.GetProperty, null, instanceKrwInfo, null);
 
                     // AppInfoClass.Anwendung
-                    appInfoType.InvokeMember("Anwendung", System.Reflection.BindingFlags.SetProperty, null, instanceAppInfo, new Object[] { Con });
+                    appInfoType.InvokeMember("Anwendung", System.Reflection.BindingFlags.SetProperty, null, instanceAppInfo, new Object[] { krwApplication });
 
                     // AppInfoClass.ComponentID
                     appInfoType.InvokeMember("ComponentID", BindingFlags.SetProperty, null, instanceAppInfo, new Object[] { sComp });
@@ -170,7 +170,7 @@ namespace TORDEREL.Customizing
 
                     // OBKontextClass
                     dtype = dllAssembly.GetType("TORDEREL.KRDZS.Interop.DVREWEDZSKONTEXTSRV024.OBKontextClass");
-                    Object instanceObKontext = dtype.InvokeMember("OBKontextClass", invokeMethod | System.Reflection.BindingFlags.CreateInstance, null, null, null);
+                    Object instanceObKontext = dtype.InvokeMember("OBKontextClass", constructorFlags | System.Reflection.BindingFlags.CreateInstance, null, null, null);
 
                     // Passes the run's advisor, client and year as uint together with the AppInfo
                     // object and the trimmed import path; the remaining arguments are fixed zeros
@@ -275,12 +275,12 @@ namespace TORDEREL.Customizing
             return this.GetProfileString(sSection,sKey,"",this._KonfigPfad + this.Komp_ID + ".INI");
         }
 
-        public string GetProfileString(string sSection, string sKey, string sDefalut, string sFile)
+        public string GetProfileString(string sSection, string sKey, string sDefault, string sFile)
         {
             // The API copies at most the buffer size, so longer values come back truncated; an
-            // absent key or file yields sDefalut.
+            // absent key or file yields sDefault.
             StringBuilder temp = new StringBuilder(255);
-            int i = GetPrivateProfileString(sSection, sKey, sDefalut, temp, 256,  sFile);
+            GetPrivateProfileString(sSection, sKey, sDefault, temp, 256,  sFile);
             return temp.ToString();
         }
         public DialogResult MessageBox(string sText)

@@ -35,7 +35,7 @@ namespace TORDEREL.Customizing
             }
             set
             {
-                if ((0L > value) || (value >= 0x989680L))
+                if ((0L > value) || (value >= 10000000L))
                 {
                     throw new IndexOutOfRangeException("Beraternummer " + value + " ist ungueltig.");
                 }
@@ -55,7 +55,7 @@ namespace TORDEREL.Customizing
             }
             set
             {
-                if ((0L > value) || (value >= 0x186a0L))
+                if ((0L > value) || (value >= 100000L))
                 {
                     throw new IndexOutOfRangeException("Mandantennummer " + value + " ist ungueltig.");
                 }
@@ -75,7 +75,7 @@ namespace TORDEREL.Customizing
             }
             set
             {
-                if ((0L > value) || (value >= 0x270fL))
+                if ((0L > value) || (value >= 9999L))
                 {
                     throw new IndexOutOfRangeException("Jahr " + value + " ist ungueltig.");
                 }

@@ -81,14 +81,14 @@ namespace TORDEREL.Customizing
             ResourceManager manager = new ResourceManager(typeof(frmWait));
             this.lblText = new Label();
             base.SuspendLayout();
-            this.lblText.Location = new Point(8, 0x10);
+            this.lblText.Location = new Point(8, 16);
             this.lblText.Name = "lblText";
-            this.lblText.Size = new Size(0x138, 0x10);
+            this.lblText.Size = new Size(312, 16);
             this.lblText.TabIndex = 0;
             this.lblText.Text = "Verarbeitung läuft - bitte warten ...";
             this.lblText.TextAlign = ContentAlignment.MiddleCenter;
             base.AutoScaleBaseSize = new Size(5, 13);
-            base.ClientSize = new Size(0x148, 0x2d);
+            base.ClientSize = new Size(328, 45);
             base.Controls.Add(this.lblText);
             base.FormBorderStyle = FormBorderStyle.FixedDialog;
             base.Icon = (Icon) manager.GetObject("$this.Icon");
