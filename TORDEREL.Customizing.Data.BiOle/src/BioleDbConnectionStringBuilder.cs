@@ -35,10 +35,10 @@ namespace TORDEREL.Customizing.Data.BiOle
             m_Bestand = KrDatenbestand.FIBU;
         }
 
-        public BioleDbConnectionStringBuilder(Int64 inBerater, Int64 inMandant, Int64 inJahr, String inDatenpfad, KrDatenbestand inDatenbstand)
+        public BioleDbConnectionStringBuilder(Int64 inBerater, Int64 inMandant, Int64 inJahr, String inDatenpfad, KrDatenbestand inDatenbestand)
             : base(inBerater, inMandant, inJahr, inDatenpfad)
         {
-            m_Bestand = inDatenbstand;
+            m_Bestand = inDatenbestand;
         }
 
         /// <summary>
