@@ -38,22 +38,22 @@ namespace TORDEREL.Customizing.ClientSelection
 
                 // Aufbau Übergabeparameter
                 // Berater-Nr., Mandanten-Nr., WJ-Beginn, Datenpfad
-                string[] selecttionItem = selection.Split(',');
+                string[] selectionItems = selection.Split(',');
                 // Fewer than four items, such as "a,b,c", go straight to the dialog; items after
                 // the fourth are left out of the query.
-                if (selecttionItem.Length >= 4)
+                if (selectionItems.Length >= 4)
                 {
                     StringBuilder query = new StringBuilder();
                     query.Append("((Consultant=");
-                    query.Append(selecttionItem[0]);
+                    query.Append(selectionItems[0]);
                     query.Append(") AND (Client=");
-                    query.Append(selecttionItem[1]);
+                    query.Append(selectionItems[1]);
                     query.Append(") AND (FiscalYear=");
-                    query.Append(selecttionItem[2]);
+                    query.Append(selectionItems[2]);
                     query.Append(") AND (DataPath='");
                     // Doubling single quotes keeps the data path a valid string literal inside the
                     // filter expression.
-                    query.Append(selecttionItem[3].Replace("'", "''"));
+                    query.Append(selectionItems[3].Replace("'", "''"));
                     query.Append("'))");
 
                     // Zero matching rows and several matching rows are both treated as no match.
@@ -92,17 +92,17 @@ namespace TORDEREL.Customizing.ClientSelection
 
         private string GetClientFromGui()
         {
-            using (ConsultantSelection ds = new ConsultantSelection())
+            using (ConsultantSelection dialog = new ConsultantSelection())
             {
                 foreach (ClientListDataSet.ConsultantClientYearDataTableRow row in clientListBridalio.ConsultantClientYearDataTable.Rows)
                 {
-                    ds.clientSelectionDataSet.BMJTable.AddBMJTableRow(row.Consultant, row.Client, row.FiscalYear, row.ClientName, row.DataPath);
+                    dialog.clientSelectionDataSet.BMJTable.AddBMJTableRow(row.Consultant, row.Client, row.FiscalYear, row.ClientName, row.DataPath);
                 }
                 // On cancel the result is "", and activeClientName keeps its earlier value.
-                if (ds.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    activeClientName = ds.SelectedItem.Mandantenname;
-                    return ds.ToString();
+                    activeClientName = dialog.SelectedItem.Mandantenname;
+                    return dialog.ToString();
                 }
                 return "";
             }
