@@ -364,11 +364,11 @@ namespace TORDEREL.BEDI {
         /// </summary>
         private void handleWSException(String errText) {
             try {
-                Int32 hInt = errText.IndexOf(",");
-                if(hInt > 0) {
-                    Int32 code = Int32.Parse(errText.Substring(0, hInt));
+                Int32 commaIndex = errText.IndexOf(",");
+                if(commaIndex > 0) {
+                    Int32 code = Int32.Parse(errText.Substring(0, commaIndex));
                     if(code != 0) {
-                        throw new BEDIHttpException(errText.Substring(hInt + 1) + " Fehlercode: " + code);
+                        throw new BEDIHttpException(errText.Substring(commaIndex + 1) + " Fehlercode: " + code);
                     }
                 }
                 else {
