@@ -10,7 +10,7 @@ namespace TORDEREL.BEDI {
         public BEDIHttpException(Exception e, String msg) : base(msg, e) {
             LogFile.getLogger().Log(msg, e);
         }
-        public BEDIHttpException(String msg) : base(msg, (Exception)null) {
+        public BEDIHttpException(String msg) : base(msg, null) {
             LogFile.getLogger().Log(msg);
         }
     }

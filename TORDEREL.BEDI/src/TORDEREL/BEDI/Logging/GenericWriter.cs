@@ -88,19 +88,19 @@ namespace TORDEREL.BEDI.Logging {
 
         // overloaded methods
         public void Log() {
-            Log(this.m_iDefaultTraceLevel, "", (Exception)null);
+            Log(this.m_iDefaultTraceLevel, "", null);
         }
         public void Log(String sMsg) {
-            Log(this.m_iDefaultTraceLevel, sMsg, (Exception)null);
+            Log(this.m_iDefaultTraceLevel, sMsg, null);
         }
         public void Log(Int32 iLevel) {
-            Log(iLevel, "", (Exception)null);
+            Log(iLevel, "", null);
         }
         public void Log(Int32 iLevel, String sMsg) {
-            Log(iLevel, sMsg, (Exception)null);
+            Log(iLevel, sMsg, null);
         }
         public void Log(LevTypes Level, String sMsg) {
-            Log((int)Level, sMsg, (Exception)null);
+            Log((int)Level, sMsg, null);
         }
 
         public void Log(Exception ex) {
