@@ -15,8 +15,8 @@ namespace TORDEREL.BEDI.Logging {
         /// Has no setter here, so Level stays 0 and Enabled is false. LogThis is called regardless
         /// of either.
         /// </summary>
-        private int m_iLevel = 0;
-        private int m_iDefaultTraceLevel = 40;
+        private int m_iLevel = (int)LevTypes.Off;
+        private int m_iDefaultTraceLevel = (int)LevTypes.Debug;
 
         public abstract void LogThis(int iLevel, string sMsg, Exception ex);
 
