@@ -15,8 +15,8 @@ namespace TORDEREL.BEDI.Logging {
         /// Has no setter here, so Level stays 0 and Enabled is false. LogThis is called regardless
         /// of either.
         /// </summary>
-        private int m_iLevel = 0;
-        private int m_iDefaultTraceLevel = 40;
+        private int m_iLevel = (int)LevTypes.Off;
+        private int m_iDefaultTraceLevel = (int)LevTypes.Debug;
 
         public abstract void LogThis(int iLevel, string sMsg, Exception ex);
 
@@ -88,19 +88,19 @@ namespace TORDEREL.BEDI.Logging {
 
         // overloaded methods
         public void Log() {
-            Log(this.m_iDefaultTraceLevel, "", (Exception)null);
+            Log(this.m_iDefaultTraceLevel, "", null);
         }
         public void Log(String sMsg) {
-            Log(this.m_iDefaultTraceLevel, sMsg, (Exception)null);
+            Log(this.m_iDefaultTraceLevel, sMsg, null);
         }
         public void Log(Int32 iLevel) {
-            Log(iLevel, "", (Exception)null);
+            Log(iLevel, "", null);
         }
         public void Log(Int32 iLevel, String sMsg) {
-            Log(iLevel, sMsg, (Exception)null);
+            Log(iLevel, sMsg, null);
         }
         public void Log(LevTypes Level, String sMsg) {
-            Log((int)Level, sMsg, (Exception)null);
+            Log((int)Level, sMsg, null);
         }
 
         public void Log(Exception ex) {
