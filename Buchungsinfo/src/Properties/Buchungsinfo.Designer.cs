@@ -20,7 +20,7 @@ namespace Buchungsinfo.Properties {
 		internal static ResourceManager ResourceManager {
 			get {
 				if (object.ReferenceEquals(Buchungsinfo.Properties.Resources.resourceMan, null)) {
-					ResourceManager resourceManager = (Buchungsinfo.Properties.Resources.resourceMan = new ResourceManager("Buchungsinfo.Properties.Resources", typeof(Buchungsinfo.Properties.Resources).Assembly));
+					Buchungsinfo.Properties.Resources.resourceMan = new ResourceManager("Buchungsinfo.Properties.Resources", typeof(Buchungsinfo.Properties.Resources).Assembly);
 				}
 				return Buchungsinfo.Properties.Resources.resourceMan;
 			}
