@@ -1101,17 +1101,15 @@ namespace Buchungsinfo
         /// </summary>
         private void adaptExcelPrintOutput()
         {
-            DataSetKaReWe.BuchungOutputDataTable dtTmpPrint = new DataSetKaReWe.BuchungOutputDataTable();
             //Because a displayed empty row, may hide fault columns with text
             //in it, we need to adapt the display datatable in a different way:
             //First, copy table
-            dtTmpPrint = (DataSetKaReWe.BuchungOutputDataTable)dtTempGeloescht.Copy();
+            DataSetKaReWe.BuchungOutputDataTable dtTmpPrint = (DataSetKaReWe.BuchungOutputDataTable)dtTempGeloescht.Copy();
             //Second, append the rows of the unbooked table
 
-            DataSetKaReWe.BuchungOutputDataTable dtTmpUngePrint = new DataSetKaReWe.BuchungOutputDataTable();
             // Copy duplicates schema and data, so later changes to the print table leave the bound
             // grid tables unchanged.
-            dtTmpUngePrint = (DataSetKaReWe.BuchungOutputDataTable)dtTempUngebucht.Copy();
+            DataSetKaReWe.BuchungOutputDataTable dtTmpUngePrint = (DataSetKaReWe.BuchungOutputDataTable)dtTempUngebucht.Copy();
 
             for (int i = 0; i < dtTmpUngePrint.Count; i++)
             {
