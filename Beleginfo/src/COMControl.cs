@@ -55,7 +55,7 @@ namespace Beleginfo
         /// <summary>member string _mandant containing the current client</summary>
         private String _mandant;
         /// <summary>member bool _bInited for setting the flag that the ActiveX-Control is initiated</summary>
-        private bool isInit;
+        private bool _bInited;
         /// <summary>Pfad zur Parameter-Datei</summary>
         private string s_IniFile;
         /// <summary>
@@ -272,7 +272,7 @@ namespace Beleginfo
             this.hashtableOB = new Hashtable();
             this.dsTemp = new DataSetKaReWe();
             // This flag is what ICOMControlInterface.isInit reports to the host.
-            this.isInit = true;
+            this._bInited = true;
             lookupNotFoundGUIDs = new List<string>();
         }
 
@@ -869,7 +869,7 @@ namespace Beleginfo
             bool ret = false;
             // The current path is read again, so that an empty result is titled with it rather
             // than with the path passed in.
-            string defaultdataPath = KaReWe.getCurrentDataPathPro(Berater, Mandant);
+            string defaultDataPath = KaReWe.getCurrentDataPathPro(Berater, Mandant);
            
             if (
                 this.kaReWe.dataSetKaReWe != null
@@ -878,7 +878,7 @@ namespace Beleginfo
             {
                 if (this.frmErgebnisListe == null) this.frmErgebnisListe = new FrmErgebnisListe();
 
-                if (this.kaReWe.dataSetKaReWe.BuchungOutput.Count == 0) strDatenpfad = defaultdataPath;
+                if (this.kaReWe.dataSetKaReWe.BuchungOutput.Count == 0) strDatenpfad = defaultDataPath;
 
                 // Title example: "Buchungssatz-Anzeige V.1.5 - 1001/22/2021 - D:\Data".
                 this.frmErgebnisListe.Text = KOMP_NAME + " " + KOMP_VERSION + " - " + this._berater + "/" + this._mandant + "/" + wj + " - " + strDatenpfad;
@@ -929,7 +929,7 @@ namespace Beleginfo
                     {
                         // Recurses with the freshly read current path for the document now at
                         // currBelegIdx.
-                        ret = DoGuidInfoKaReWePro(strParameter, defaultdataPath, true, false);
+                        ret = DoGuidInfoKaReWePro(strParameter, defaultDataPath, true, false);
                     }
                     else
                     {
@@ -1063,9 +1063,9 @@ namespace Beleginfo
         /// a KaReWe with the neutral key "0,0,0," and caches the administration table in dsTemp.
         /// check calls it right before DoGuidInfoKaReWe.
         /// </summary>
-        private void readVerwaltI(string datanpfad)
+        private void readVerwaltI(string datenpfad)
         {
-            string jahr_berater_mandant = "0,0,0,";
+            string berater_mandant_wj = "0,0,0,";
 
             // Without a KaReWe the caches are started over, so the key test below reloads
             // everything.
@@ -1080,7 +1080,7 @@ namespace Beleginfo
             {
                 kaReWe.dataSetKaReWe.BuchungOutput.Clear();
             }
-            if (!hashtableOB.Contains(jahr_berater_mandant + datanpfad))
+            if (!hashtableOB.Contains(berater_mandant_wj + datenpfad))
             {
                 if (kaReWe != null) kaReWe.endAccess();
                 // Status text shown on the control while the connection is built. endStatus
@@ -1088,15 +1088,15 @@ namespace Beleginfo
                 Tools.setStatus(this, "Verbindungsaufbau...");
 
                 appendTrace("Datenbank-Verbindung aufbauen", "Info");
-                appendTrace("Parameter: " + jahr_berater_mandant + datanpfad, "Info");
-                kaReWe = new KaReWe(KOMP_ID, KOMP_NAME, jahr_berater_mandant + datanpfad);
+                appendTrace("Parameter: " + berater_mandant_wj + datenpfad, "Info");
+                kaReWe = new KaReWe(KOMP_ID, KOMP_NAME, berater_mandant_wj + datenpfad);
 
                 appendTrace("VerwaltI lesen", "Info");
                 kaReWe.readVerwaltI();
-                if (dsTemp != null) KaReWe.updateVerwaltITemp(kaReWe.dataSetKaReWe.VerwaltI, dsTemp.VerwaltITemp, jahr_berater_mandant, datanpfad);
+                if (dsTemp != null) KaReWe.updateVerwaltITemp(kaReWe.dataSetKaReWe.VerwaltI, dsTemp.VerwaltITemp, berater_mandant_wj, datenpfad);
                 Tools.endStatus(this);
 
-                hashtableOB.Add(jahr_berater_mandant + datanpfad, jahr_berater_mandant + datanpfad);
+                hashtableOB.Add(berater_mandant_wj + datenpfad, berater_mandant_wj + datenpfad);
 
             }
         }
@@ -1114,7 +1114,7 @@ namespace Beleginfo
             string wj = "";
             // Starts as one empty path, so the offer to search another path, which needs more than
             // one entry, stays off until Tools.getDatenpfade fills the list.
-            string[] datanpfade = { "" };
+            string[] datenpfade = { "" };
             bool bException = false;
             try
             {
@@ -1192,7 +1192,7 @@ namespace Beleginfo
 
                         // All known data paths. curDatenpfad starts at the passed path and changes
                         // only when the user picks another one.
-                        datanpfade = Tools.getDatenpfade();
+                        datenpfade = Tools.getDatenpfade();
                         curDatenpfad = sDatenpfad;
                         // One pass per attempt for this document. A retry with CheckAllWJ or a
                         // newly picked data path continues the loop, and every other outcome
@@ -1309,7 +1309,7 @@ namespace Beleginfo
                                         // The offer appears only with more than one data path and
                                         // while path selection is allowed. The box's Show result
                                         // is a string compared with "Yes".
-                                        if (datanpfade.Length > 1
+                                        if (datenpfade.Length > 1
                                             && Tools.bShowDatenpfadAuswahl
                                             && this.msgBox.Show(this.frmErgebnisListe).Equals(DialogResult.Yes.ToString())
                                             )
@@ -1318,7 +1318,7 @@ namespace Beleginfo
                                             FrmDatapathDir frmDatapath = new FrmDatapathDir(this);
                                             // The dialog receives all paths, the starting path and
                                             // the path just searched.
-                                            frmDatapath.init(datanpfade, sDatenpfad, curDatenpfad);
+                                            frmDatapath.init(datenpfade, sDatenpfad, curDatenpfad);
                                             if (frmDatapath.ShowDialog() != DialogResult.OK)
                                             {
                                                 break;
@@ -1388,14 +1388,14 @@ namespace Beleginfo
                                         // and a refusal retries with CheckAllWJ instead.
                                         this.initMsgBox(MessageBoxExIcon.Question, new MessageBoxExButtons[] { MessageBoxExButtons.Yes, MessageBoxExButtons.No });
                                         this.msgBox.Text = "Im aktuellen Datenpfad " + curDatenpfad + " wurde der Buchungssatz nicht gefunden.\r\n\r\nMöchten Sie unter einem anderen Datenpfad suchen?";
-                                        if (datanpfade.Length > 1
+                                        if (datenpfade.Length > 1
                                             && Tools.bShowDatenpfadAuswahl
                                             && this.msgBox.Show(this.frmErgebnisListe).Equals(DialogResult.Yes.ToString())
                                             )
                                         {
                                             this.deleteMsgBox();
                                             FrmDatapathDir frmDatapath = new FrmDatapathDir(this);
-                                            frmDatapath.init(datanpfade, sDatenpfad, curDatenpfad);
+                                            frmDatapath.init(datenpfade, sDatenpfad, curDatenpfad);
                                             if (frmDatapath.ShowDialog() != DialogResult.OK)
                                             {
                                                 break;
@@ -1532,7 +1532,7 @@ namespace Beleginfo
                         else
                         {
                             this.appendTrace("Im aktuellen Datenpfad" + this.kaReWe.ImportPfad + " wurde der Buchungssatz nicht gefunden.", "Info");
-                            if (datanpfade != null && datanpfade.Length == 1)
+                            if (datenpfade != null && datenpfade.Length == 1)
                             {
 
                                 this.initMsgBox(MessageBoxExIcon.Information, MessageBoxExButtons.Ok);
@@ -1738,7 +1738,7 @@ namespace Beleginfo
         }
         bool ICOMControlInterface.isInit()
         {
-            return this.isInit;
+            return this._bInited;
         }
 
         void ICOMControlInterface.Terminate()
@@ -1774,8 +1774,8 @@ namespace Beleginfo
             string notFoundGuids = "-1";
             string defaultDatapath = "";
             string curDatenpfad = "";
-            string[] datanpfade = { "" };
-            string wj = "";
+            string[] datenpfade = { "" };
+            string currentDataPathPro = "";
             try
             {
                 // deviceChangeRequired decides whether the user may be asked to search another
@@ -1788,32 +1788,32 @@ namespace Beleginfo
                 {
                     Tools.bShowDatenpfadAuswahl = false;
                 }
-                // Here wj holds the current service-provider data path, not a fiscal year. An
-                // empty value selects the classic route.
-                wj = Logik.KaReWe.getCurrentDataPathPro(this.Berater, this.Mandant);
-                if (!wj.Equals(string.Empty))
+                // The current service-provider data path. An empty value selects the classic
+                // route.
+                currentDataPathPro = Logik.KaReWe.getCurrentDataPathPro(this.Berater, this.Mandant);
+                if (!currentDataPathPro.Equals(string.Empty))
                 {
-                    notFoundGuids = this.getNotFoundGuidsPro(guids, dates, wj);
+                    notFoundGuids = this.getNotFoundGuidsPro(guids, dates, currentDataPathPro);
                     // Only when every ID is missing, meaning the result equals the input exactly,
                     // are the other configured paths tried. They are tried in listed order without
                     // duplicates, stopping at the first path where at least one ID is found.
                     if (notFoundGuids.Equals(guids))
                     {
-                        List<string> iniDatapaths = Logik.KaReWe.getDataPathPro(this.Berater, this.Mandant);
-                        List<String> iniDatenpfade = new List<String>();
-                        foreach (string path in iniDatapaths)
+                        List<string> dataPathsPro = Logik.KaReWe.getDataPathPro(this.Berater, this.Mandant);
+                        List<String> datenpfadePro = new List<String>();
+                        foreach (string path in dataPathsPro)
                         {
-                            if (!iniDatenpfade.Contains(path))
+                            if (!datenpfadePro.Contains(path))
                             {
-                                iniDatenpfade.Add(path);
+                                datenpfadePro.Add(path);
                             }
                         }
-                        iniDatenpfade.ToArray();
-                        if (iniDatenpfade != null)
+                        datenpfadePro.ToArray();
+                        if (datenpfadePro != null)
                         {
-                            foreach (string path in iniDatenpfade)
+                            foreach (string path in datenpfadePro)
                             {
-                                if (!path.Equals(wj))
+                                if (!path.Equals(currentDataPathPro))
                                 {
                                     notFoundGuids = this.getNotFoundGuidsPro(guids, dates, path);
                                     if (!notFoundGuids.Equals(guids))
@@ -1841,7 +1841,7 @@ namespace Beleginfo
                         return guids;
                     }
 
-                    datanpfade = Tools.getDatenpfade();
+                    datenpfade = Tools.getDatenpfade();
                     notFoundGuids = this.getNotFoundGuids(guids, dates, defaultDatapath);
                     // Repeats the prompt while nothing at all is found. The user picks another
                     // path and the whole list is checked there, and declining or cancelling ends
@@ -1853,7 +1853,7 @@ namespace Beleginfo
                         // The prompt names the last picked path, or the default path in the first
                         // round.
                         this.msgBox.Text = "Im aktuellen Datenpfad " + ((curDatenpfad != null && curDatenpfad.Length > 0) ? curDatenpfad : defaultDatapath) + " wurde kein Buchungssatz gefunden.\r\n\r\nMöchten Sie unter einem anderen Datenpfad suchen?";
-                        if (datanpfade.Length > 1
+                        if (datenpfade.Length > 1
                             && notFoundGuids.Equals(guids)
                             && Tools.bShowDatenpfadAuswahl
                             && this.msgBox.Show(this).Equals(DialogResult.Yes.ToString())
@@ -1862,7 +1862,7 @@ namespace Beleginfo
                             this.deleteMsgBox();
                             FrmDatapathDir frmDatapath = new FrmDatapathDir(this);
                             defaultDatapath = Tools.getDatapath();
-                            frmDatapath.init(datanpfade, (curDatenpfad != null && curDatenpfad.Length > 0) ? curDatenpfad : defaultDatapath, defaultDatapath);
+                            frmDatapath.init(datenpfade, (curDatenpfad != null && curDatenpfad.Length > 0) ? curDatenpfad : defaultDatapath, defaultDatapath);
                             if (frmDatapath.ShowDialog() != DialogResult.OK)
                             {
                                 break;
@@ -1956,7 +1956,7 @@ namespace Beleginfo
         /// </summary>
         private void check(string guids, string dates, string startGuid)
         {
-            string wj = "";
+            string currentDataPathPro = "";
             string datenpfad = "";
             Beleg beleg = null;
             try
@@ -1964,10 +1964,10 @@ namespace Beleginfo
                 Tools.bShowDatenpfadAuswahl = false;
                 initBelege(guids, dates, startGuid);
 
-                wj = Logik.KaReWe.getCurrentDataPathPro(this.Berater, this.Mandant);
-                if (wj.Length > 0)
+                currentDataPathPro = Logik.KaReWe.getCurrentDataPathPro(this.Berater, this.Mandant);
+                if (currentDataPathPro.Length > 0)
                 {
-                    this.DoGuidInfoKaReWePro("", wj, true, false);
+                    this.DoGuidInfoKaReWePro("", currentDataPathPro, true, false);
                 }
                 else
                 {
