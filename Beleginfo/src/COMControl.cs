@@ -21,7 +21,6 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
-using Beleginfo;
 using Logik;
 using TORDEREL.Customizing.ClientSelection;
 using Tools.MsgBoxLib;
@@ -537,7 +536,7 @@ namespace Beleginfo
                                     // Fiscal year for the document date, for example "2021". It
                                     // becomes the third part of the key built below.
                                     wj = kaReWe.getWJ(dsTemp, defaultDatapath, this._berater, this._mandant, Dates[i]);
-                                    appendTrace("WJ: " + wj.ToString(), "Info");
+                                    appendTrace("WJ: " + wj, "Info");
                                     // Rebuilds the key as "advisor,client,wj,", for example
                                     // "1001,22,2021,". The second condition alone triggers
                                     // whenever the key differs, such as on the first pass where it
@@ -843,8 +842,7 @@ namespace Beleginfo
         private bool DoGuidInfo(string sParameter, string sDatenpfad)
         {
             bool ret = false;
-            string defaultDataPath = "";
-            defaultDataPath = KaReWe.getCurrentDataPathPro(Berater, Mandant);
+            string defaultDataPath = KaReWe.getCurrentDataPathPro(Berater, Mandant);
             
             if (defaultDataPath.Length > 0)
             {
@@ -982,13 +980,11 @@ namespace Beleginfo
         private bool DoGuidInfoKaReWePro(string sParameter, string sDatenpfad, bool showResult, bool lastDataPath)
         {
             bool ret = false;
-            string defaultDataPath = "";
             try
             {
                 // Requires the KaReWe instance created in init.
                 if (kaReWe == null) return false;
 
-                defaultDataPath = sDatenpfad;
                 ClientListDataSet clientListDataSet = new ClientListDataSet();
                 // Values set through the Berater and Mandant properties are always numeric
                 // strings, because the setters store the parsed number.
@@ -1022,12 +1018,12 @@ namespace Beleginfo
                         wj = wj.Substring(3, 4);
                         kaReWe.FoundInWJ = Convert.ToInt32(wj);
 
-                        showErgebnis(wj, sParameter, defaultDataPath, true);
+                        showErgebnis(wj, sParameter, sDatenpfad, true);
                     }
                     catch (Exception)
                     {
 
-                        showErgebnis(kaReWe.jahr.ToString(), sParameter, defaultDataPath, true);
+                        showErgebnis(kaReWe.jahr.ToString(), sParameter, sDatenpfad, true);
                     }
                 }
                 if (kaReWe.dataSetKaReWe.BuchungOutput.Count > 0)
@@ -1808,7 +1804,6 @@ namespace Beleginfo
                                 datenpfadePro.Add(path);
                             }
                         }
-                        datenpfadePro.ToArray();
                         if (datenpfadePro != null)
                         {
                             foreach (string path in datenpfadePro)
@@ -1936,7 +1931,7 @@ namespace Beleginfo
                 {
                     for (int i = 0; i < GUIDs.Length; i++)
                     {
-                        this.belege.Add(new Beleg(GUIDs[i], Dates[i], GUIDs[i].Equals(startGuid) ? true : false));
+                        this.belege.Add(new Beleg(GUIDs[i], Dates[i], GUIDs[i].Equals(startGuid)));
                         if (GUIDs[i].Equals(startGuid))
                         {
                             this.currBelegIdx = i;
@@ -2035,7 +2030,7 @@ namespace Beleginfo
                 if (!_isTracing)
                     return;
 
-                strMessage = DateTime.Now.ToString() + ": " + WhoCalledMe() + "(): Applikation gestartet. Version: " + Beleginfo.COMControl.KOMP_VERSION;
+                strMessage = DateTime.Now.ToString() + ": " + WhoCalledMe() + "(): Applikation gestartet. Version: " + KOMP_VERSION;
 
                 // Debug and Trace share one listener collection, so clearing it makes lines go
                 // only to the file opened here.
