@@ -452,21 +452,21 @@ namespace Beleginfo
             // place. The document name comes from a date format whose quoted part is copied
             // literally: Buchungssatz-Anzeige_, berater, mandant and FoundInWJ joined by
             // underscores, then two underscores and today's date as year_month_day.
-            PrintDialog PD = new PrintDialog();
+            PrintDialog printDialog = new PrintDialog();
 
-            PD.AllowCurrentPage = false;
-            PD.AllowPrintToFile = false;
-            PD.AllowSelection = false;
-            PD.AllowSomePages = false;
-            PD.PrintToFile = false;
-            PD.ShowHelp = false;
-            PD.ShowNetwork = false;
+            printDialog.AllowCurrentPage = false;
+            printDialog.AllowPrintToFile = false;
+            printDialog.AllowSelection = false;
+            printDialog.AllowSomePages = false;
+            printDialog.PrintToFile = false;
+            printDialog.ShowHelp = false;
+            printDialog.ShowNetwork = false;
 
             //Set the Print Document Object to landsape mode..
-            PD.PrinterSettings.DefaultPageSettings.Landscape = true;
+            printDialog.PrinterSettings.DefaultPageSettings.Landscape = true;
 
             //Show the Dialog Window
-            if (PD.ShowDialog() != DialogResult.OK) return false;
+            if (printDialog.ShowDialog() != DialogResult.OK) return false;
 
             // Dateiname
             printDocument.DocumentName =
@@ -475,8 +475,8 @@ namespace Beleginfo
 
             // The dialog's settings replace the document's own. Margins are in hundredths of an
             // inch, so 40 gives about 1 cm on each side.
-            printDocument.PrinterSettings = PD.PrinterSettings;
-            printDocument.DefaultPageSettings = PD.PrinterSettings.DefaultPageSettings;
+            printDocument.PrinterSettings = printDialog.PrinterSettings;
+            printDocument.DefaultPageSettings = printDialog.PrinterSettings.DefaultPageSettings;
             printDocument.DefaultPageSettings.Margins = new Margins(40, 40, 40, 40);
 
             // A new printer object is built for each job, because successive PrintPage calls must
@@ -776,10 +776,10 @@ namespace Beleginfo
                 {
                     // The number of data paths only selects the branch; a null result takes the
                     // multi-path branch.
-                    string[] aStPfade = Tools.getDatenpfade();
+                    string[] datenpfade = Tools.getDatenpfade();
                     // nur ein Datenpfad -> nix zu klicken
                     initMsgBox();
-                    if (aStPfade != null && aStPfade.Length == 1)
+                    if (datenpfade != null && datenpfade.Length == 1)
                     {
                         msgBox.Text = "Im aktuellen Datenpfad wurde der Buchungssatz nicht gefunden.";
 
