@@ -276,14 +276,14 @@ namespace Logik
 
                 for (int i = 0; i < _clientListDS.ConsultantClientYearDataTable.Count; i++)
                 {
-                    dataPath = ((DataRow)(_clientListDS.ConsultantClientYearDataTable[i]))[_clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString();
+                    dataPath = _clientListDS.ConsultantClientYearDataTable[i][_clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString();
                     _isProBestand = true;
-                    _WJBeginnSP = (int)((DataRow)(_clientListDS.ConsultantClientYearDataTable[i]))[_clientListDS.ConsultantClientYearDataTable.FiscalYearColumn];
+                    _WJBeginnSP = (int)_clientListDS.ConsultantClientYearDataTable[i][_clientListDS.ConsultantClientYearDataTable.FiscalYearColumn];
                     _beraterSP = long.Parse(bnr);
                     _mandantSP = long.Parse(mnr);
                     // Stops at the current data path so that its fiscal-year begin is the one left
                     // in _WJBeginnSP.
-                    if (((DataRow)(_clientListDS.ConsultantClientYearDataTable[i]))[_clientListDS.ConsultantClientYearDataTable.IsCurrentDatenpfadColumn].ToString().Equals("1"))
+                    if (_clientListDS.ConsultantClientYearDataTable[i][_clientListDS.ConsultantClientYearDataTable.IsCurrentDatenpfadColumn].ToString().Equals("1"))
                     {
                         break;
                     }
@@ -321,9 +321,9 @@ namespace Logik
                 for (int i = 0; i < _clientListDS.ConsultantClientYearDataTable.Count; i++)
                 {
                    
-                    result.Add(((DataRow)(_clientListDS.ConsultantClientYearDataTable[i]))[_clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString());
+                    result.Add(_clientListDS.ConsultantClientYearDataTable[i][_clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString());
                     _isProBestand = true;
-                    _WJBeginnSP = (int)((DataRow)(_clientListDS.ConsultantClientYearDataTable[i]))[_clientListDS.ConsultantClientYearDataTable.FiscalYearColumn];
+                    _WJBeginnSP = (int)_clientListDS.ConsultantClientYearDataTable[i][_clientListDS.ConsultantClientYearDataTable.FiscalYearColumn];
                     _beraterSP = long.Parse(bnr);
                     _mandantSP = long.Parse(mnr);
                 }
@@ -686,7 +686,7 @@ namespace Logik
                 // changed, so consecutive reads for the same client and year share one connection.
                 if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
                 {
-                    this.m_Connection = (TORDEREL.Customizing.Data.BiOle.BioleDbConnection)BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
                    
                 }
 
@@ -717,7 +717,7 @@ namespace Logik
 
                 if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
                 {
-                    this.m_Connection = (TORDEREL.Customizing.Data.BiOle.BioleDbConnection)BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
                 }
 
                 // Unlike the other reads, this one keeps the original exception instead of
@@ -744,7 +744,7 @@ namespace Logik
 
                 if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
                 {
-                    this.m_Connection = (TORDEREL.Customizing.Data.BiOle.BioleDbConnection)BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
                 }
 
 
@@ -775,7 +775,7 @@ namespace Logik
 
                 if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
                 {
-                    this.m_Connection = (TORDEREL.Customizing.Data.BiOle.BioleDbConnection)BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
                 }
 
                 OleDbDataAdapter da1 = new OleDbDataAdapter(getQuery(ds.VerwaltI), this.m_Connection);
@@ -994,16 +994,16 @@ namespace Logik
                         {
                             for (int i = 0; i < dtTemp.Count; i++)
                             {
-                                availableWJ.Add((int)dtTemp[i].Jahr, false);
+                                availableWJ.Add(dtTemp[i].Jahr, false);
                             }
                         }
 
                         // Only the first begin date seen for each year is kept.
                         for (int i = 0; i < dtTemp.Count; i++)
                         {
-                            if (!htWJu.Contains((int)dtTemp[i].Jahr))
+                            if (!htWJu.Contains(dtTemp[i].Jahr))
                             {
-                                htWJu.Add((int)dtTemp[i].Jahr, dtTemp[i].BeginnWJ);
+                                htWJu.Add(dtTemp[i].Jahr, dtTemp[i].BeginnWJ);
                             }
                         }
                         // The date is parsed with the current culture.
@@ -1155,7 +1155,7 @@ namespace Logik
                 if (bridalioConnection != null)
                 {
                     bridalioConnection.Close();
-                    ((IDisposable)bridalioConnection).Dispose();
+                    bridalioConnection.Dispose();
                     bridalioConnection = null;
                 }
             }
@@ -1218,7 +1218,7 @@ namespace Logik
 
         private void readServiceProviderBuchungsstapelInfo()
         {
-            readServiceProviderBuchungsstapelInfo((DataTable)this.dsLogikSP.BuchungsstapelInfo);
+            readServiceProviderBuchungsstapelInfo(this.dsLogikSP.BuchungsstapelInfo);
            
         }
 
@@ -1338,16 +1338,15 @@ namespace Logik
             
             try
             {
-                int jahr2 = int.Parse(belegJahr);
                 int jahr = int.Parse(belegJahr);
                 
                 List<string> years = new List<string>();
 
                 for (int i = clientListDS.ConsultantClientYearDataTable.Count - 1; i >= 0; i--)
                 {
-                    if (((DataRow)(clientListDS.ConsultantClientYearDataTable[i]))[clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString().Equals(strDatapath))
+                    if (clientListDS.ConsultantClientYearDataTable[i][clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString().Equals(strDatapath))
                     {
-                        years.Add(((DataRow)(clientListDS.ConsultantClientYearDataTable[i]))[clientListDS.ConsultantClientYearDataTable.FiscalYearColumn].ToString());
+                        years.Add(clientListDS.ConsultantClientYearDataTable[i][clientListDS.ConsultantClientYearDataTable.FiscalYearColumn].ToString());
                     }
                 }
                
