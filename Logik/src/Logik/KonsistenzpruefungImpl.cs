@@ -82,8 +82,7 @@ namespace Logik
         /// </summary>
         public static KonsistenzpruefungImpl getKonsistenzpruefungImpl(String inKompID, String strKompName, String strKompVersion, String sParameter, String strLogFilename)
         {
-            KonsistenzpruefungImpl konsistenzpruefungImpl = new KonsistenzpruefungImpl(inKompID, strKompName, strKompVersion, sParameter, strLogFilename);
-            return konsistenzpruefungImpl;
+            return new KonsistenzpruefungImpl(inKompID, strKompName, strKompVersion, sParameter, strLogFilename);
         }
         #endregion
 
@@ -458,7 +457,7 @@ namespace Logik
                     // Both the stored value 72 and the letter H count as credit; everything else,
                     // including an empty value, becomes S. A Pro posting with UmsatzSH 72 arrives
                     // here as H and stays H.
-                    buchOutRow.SH = (eiRow.SH.ToString().Equals("72") || eiRow.SH.ToString().Equals("H")) ? "H" : "S";
+                    buchOutRow.SH = (eiRow.SH.Equals("72") || eiRow.SH.Equals("H")) ? "H" : "S";
                     buchOutRow.BU = eiRow.BuFeld;
                     buchOutRow.Gegenkonto = eiRow.GegKtoNr;
                     // A document field of 0 is treated as empty and left out.
