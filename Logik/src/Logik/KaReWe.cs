@@ -1240,7 +1240,7 @@ namespace Logik
         /// Joins the distinct, non-null StapelId values in table order with semicolons, for example
         /// 5, 7, 5 gives "5;7". This becomes the ListProperty value of the Primanota request.
         /// </summary>
-        private string getStatpelIDs()
+        private string getStapelIDs()
         {
             string result = "";
 
@@ -1278,12 +1278,12 @@ namespace Logik
         private void readServiceProviderPrimanota()
         {
             string cmdInclude;
-            string strStapelNr = getStatpelIDs();
+            string strStapelIds = getStapelIDs();
 
             cmdInclude = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ServiceProvider><Command>"
                       + "<Service Name=\"Primanota\" Methode=\"GetList\">"
                       + "<ColumnList Name=\"PrimanotaList\"><Column>StapelId</Column><Column>BelegId</Column><Column>Nr</Column><Column>Waehrung</Column><Column>Umsatz</Column><Column>UmsatzSH</Column><Column>Bu</Column><Column>GegenkontoNr</Column><Column>Belegfeld1</Column><Column>Belegfeld2</Column><Column>Datum</Column><Column>KontoNr</Column><Column>Kost1</Column><Column>Kost2</Column><Column>Menge1Wert</Column><Column>Skonto</Column><Column>Text</Column><Column>EuInformationen</Column><Column>WkzBasis</Column><Column>BasisUmsatz</Column><Column>KursKonto</Column><Column>ZI</Column><Column>HerkunftsKz</Column></ColumnList>"
-                      + "<ParameterList><Parameter Name=\"PrimanotaParams\"><ListProperty Name=\"StapelId\" Value=\"" + strStapelNr + "\"/></Parameter></ParameterList></Service></Command></ServiceProvider>";
+                      + "<ParameterList><Parameter Name=\"PrimanotaParams\"><ListProperty Name=\"StapelId\" Value=\"" + strStapelIds + "\"/></Parameter></ParameterList></Service></Command></ServiceProvider>";
 
             execServiceProviderCommand(this.dsLogikSP.Primanota, cmdInclude);
         }
@@ -1314,11 +1314,11 @@ namespace Logik
             }
         }
 
-        private void readServiceProviderVorschlagsbuchen(DataTable dt, int strStapelId, int intBelegId)
+        private void readServiceProviderVorschlagsbuchen(DataTable dt, int intStapelId, int intBelegId)
         {
             string cmdInclude;
 
-            cmdInclude = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ServiceProvider><Command><Service Name=\"Vorschlagsbuchen\" Methode=\"GetBelegVerweis\"><ColumnList Name=\"BelegVerweisList\"><Column>StapelId</Column><Column>BelegId</Column><Column>Quellsystem</Column><Column>BelegLink</Column></ColumnList><ParameterList><Parameter Name=\"BelegVerweisParams\"><SetProperty Name=\"StapelId\" Value=\"" + strStapelId.ToString() + "\"/><SetProperty Name=\"BelegId\" Value=\"" + intBelegId.ToString() + "\"/></Parameter></ParameterList></Service></Command></ServiceProvider>";
+            cmdInclude = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ServiceProvider><Command><Service Name=\"Vorschlagsbuchen\" Methode=\"GetBelegVerweis\"><ColumnList Name=\"BelegVerweisList\"><Column>StapelId</Column><Column>BelegId</Column><Column>Quellsystem</Column><Column>BelegLink</Column></ColumnList><ParameterList><Parameter Name=\"BelegVerweisParams\"><SetProperty Name=\"StapelId\" Value=\"" + intStapelId.ToString() + "\"/><SetProperty Name=\"BelegId\" Value=\"" + intBelegId.ToString() + "\"/></Parameter></ParameterList></Service></Command></ServiceProvider>";
 
             execServiceProviderCommand(dt, cmdInclude);
         }

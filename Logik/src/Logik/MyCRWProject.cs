@@ -629,9 +629,9 @@ namespace Logik
         /// Does not clear dt, so repeated calls add their results to one table; the public overload
         /// relies on this.
         /// </summary>
-        private void readServiceProviderVorschlagsbuchen(System.Data.DataTable dt, int strStapelId, int intBelegId)
+        private void readServiceProviderVorschlagsbuchen(System.Data.DataTable dt, int intStapelId, int intBelegId)
         {
-            string strCommand = @"<?xml version=""1.0"" encoding=""utf-8""?><ServiceProvider><Command><Service Name=""Vorschlagsbuchen"" Methode=""GetBelegVerweis""><ColumnList Name=""BelegVerweisList""><Column>StapelId</Column><Column>BelegId</Column><Column>Quellsystem</Column><Column>BelegLink</Column><Column>Verweisart</Column></ColumnList><ParameterList><Parameter Name=""BelegVerweisParams""><SetProperty Name=""StapelId"" Value=""" + strStapelId.ToString() + @"""/><SetProperty Name=""BelegId"" Value=""" + intBelegId.ToString() + @"""/></Parameter></ParameterList></Service></Command></ServiceProvider>";
+            string strCommand = @"<?xml version=""1.0"" encoding=""utf-8""?><ServiceProvider><Command><Service Name=""Vorschlagsbuchen"" Methode=""GetBelegVerweis""><ColumnList Name=""BelegVerweisList""><Column>StapelId</Column><Column>BelegId</Column><Column>Quellsystem</Column><Column>BelegLink</Column><Column>Verweisart</Column></ColumnList><ParameterList><Parameter Name=""BelegVerweisParams""><SetProperty Name=""StapelId"" Value=""" + intStapelId.ToString() + @"""/><SetProperty Name=""BelegId"" Value=""" + intBelegId.ToString() + @"""/></Parameter></ParameterList></Service></Command></ServiceProvider>";
             execServiceProviderCommand(dt, strCommand);
         }
 
