@@ -276,14 +276,14 @@ namespace Logik
 
                 for (int i = 0; i < _clientListDS.ConsultantClientYearDataTable.Count; i++)
                 {
-                    dataPath = ((DataRow)(_clientListDS.ConsultantClientYearDataTable[i]))[_clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString();
+                    dataPath = _clientListDS.ConsultantClientYearDataTable[i][_clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString();
                     _isProBestand = true;
-                    _WJBeginnSP = (int)((DataRow)(_clientListDS.ConsultantClientYearDataTable[i]))[_clientListDS.ConsultantClientYearDataTable.FiscalYearColumn];
+                    _WJBeginnSP = (int)_clientListDS.ConsultantClientYearDataTable[i][_clientListDS.ConsultantClientYearDataTable.FiscalYearColumn];
                     _beraterSP = long.Parse(bnr);
                     _mandantSP = long.Parse(mnr);
                     // Stops at the current data path so that its fiscal-year begin is the one left
                     // in _WJBeginnSP.
-                    if (((DataRow)(_clientListDS.ConsultantClientYearDataTable[i]))[_clientListDS.ConsultantClientYearDataTable.IsCurrentDatenpfadColumn].ToString().Equals("1"))
+                    if (_clientListDS.ConsultantClientYearDataTable[i][_clientListDS.ConsultantClientYearDataTable.IsCurrentDatenpfadColumn].ToString().Equals("1"))
                     {
                         break;
                     }
@@ -321,9 +321,9 @@ namespace Logik
                 for (int i = 0; i < _clientListDS.ConsultantClientYearDataTable.Count; i++)
                 {
                    
-                    result.Add(((DataRow)(_clientListDS.ConsultantClientYearDataTable[i]))[_clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString());
+                    result.Add(_clientListDS.ConsultantClientYearDataTable[i][_clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString());
                     _isProBestand = true;
-                    _WJBeginnSP = (int)((DataRow)(_clientListDS.ConsultantClientYearDataTable[i]))[_clientListDS.ConsultantClientYearDataTable.FiscalYearColumn];
+                    _WJBeginnSP = (int)_clientListDS.ConsultantClientYearDataTable[i][_clientListDS.ConsultantClientYearDataTable.FiscalYearColumn];
                     _beraterSP = long.Parse(bnr);
                     _mandantSP = long.Parse(mnr);
                 }
@@ -686,7 +686,7 @@ namespace Logik
                 // changed, so consecutive reads for the same client and year share one connection.
                 if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
                 {
-                    this.m_Connection = (TORDEREL.Customizing.Data.BiOle.BioleDbConnection)BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
                    
                 }
 
@@ -717,7 +717,7 @@ namespace Logik
 
                 if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
                 {
-                    this.m_Connection = (TORDEREL.Customizing.Data.BiOle.BioleDbConnection)BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
                 }
 
                 // Unlike the other reads, this one keeps the original exception instead of
@@ -744,7 +744,7 @@ namespace Logik
 
                 if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
                 {
-                    this.m_Connection = (TORDEREL.Customizing.Data.BiOle.BioleDbConnection)BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
                 }
 
 
@@ -775,7 +775,7 @@ namespace Logik
 
                 if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
                 {
-                    this.m_Connection = (TORDEREL.Customizing.Data.BiOle.BioleDbConnection)BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
                 }
 
                 OleDbDataAdapter da1 = new OleDbDataAdapter(getQuery(ds.VerwaltI), this.m_Connection);
@@ -994,16 +994,16 @@ namespace Logik
                         {
                             for (int i = 0; i < dtTemp.Count; i++)
                             {
-                                availableWJ.Add((int)dtTemp[i].Jahr, false);
+                                availableWJ.Add(dtTemp[i].Jahr, false);
                             }
                         }
 
                         // Only the first begin date seen for each year is kept.
                         for (int i = 0; i < dtTemp.Count; i++)
                         {
-                            if (!htWJu.Contains((int)dtTemp[i].Jahr))
+                            if (!htWJu.Contains(dtTemp[i].Jahr))
                             {
-                                htWJu.Add((int)dtTemp[i].Jahr, dtTemp[i].BeginnWJ);
+                                htWJu.Add(dtTemp[i].Jahr, dtTemp[i].BeginnWJ);
                             }
                         }
                         // The date is parsed with the current culture.
@@ -1155,7 +1155,7 @@ namespace Logik
                 if (bridalioConnection != null)
                 {
                     bridalioConnection.Close();
-                    ((IDisposable)bridalioConnection).Dispose();
+                    bridalioConnection.Dispose();
                     bridalioConnection = null;
                 }
             }
@@ -1218,7 +1218,7 @@ namespace Logik
 
         private void readServiceProviderBuchungsstapelInfo()
         {
-            readServiceProviderBuchungsstapelInfo((DataTable)this.dsLogikSP.BuchungsstapelInfo);
+            readServiceProviderBuchungsstapelInfo(this.dsLogikSP.BuchungsstapelInfo);
            
         }
 
@@ -1240,7 +1240,7 @@ namespace Logik
         /// Joins the distinct, non-null StapelId values in table order with semicolons, for example
         /// 5, 7, 5 gives "5;7". This becomes the ListProperty value of the Primanota request.
         /// </summary>
-        private string getStatpelIDs()
+        private string getStapelIDs()
         {
             string result = "";
 
@@ -1278,12 +1278,12 @@ namespace Logik
         private void readServiceProviderPrimanota()
         {
             string cmdInclude;
-            string strStapelNr = getStatpelIDs();
+            string strStapelIds = getStapelIDs();
 
             cmdInclude = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ServiceProvider><Command>"
                       + "<Service Name=\"Primanota\" Methode=\"GetList\">"
                       + "<ColumnList Name=\"PrimanotaList\"><Column>StapelId</Column><Column>BelegId</Column><Column>Nr</Column><Column>Waehrung</Column><Column>Umsatz</Column><Column>UmsatzSH</Column><Column>Bu</Column><Column>GegenkontoNr</Column><Column>Belegfeld1</Column><Column>Belegfeld2</Column><Column>Datum</Column><Column>KontoNr</Column><Column>Kost1</Column><Column>Kost2</Column><Column>Menge1Wert</Column><Column>Skonto</Column><Column>Text</Column><Column>EuInformationen</Column><Column>WkzBasis</Column><Column>BasisUmsatz</Column><Column>KursKonto</Column><Column>ZI</Column><Column>HerkunftsKz</Column></ColumnList>"
-                      + "<ParameterList><Parameter Name=\"PrimanotaParams\"><ListProperty Name=\"StapelId\" Value=\"" + strStapelNr + "\"/></Parameter></ParameterList></Service></Command></ServiceProvider>";
+                      + "<ParameterList><Parameter Name=\"PrimanotaParams\"><ListProperty Name=\"StapelId\" Value=\"" + strStapelIds + "\"/></Parameter></ParameterList></Service></Command></ServiceProvider>";
 
             execServiceProviderCommand(this.dsLogikSP.Primanota, cmdInclude);
         }
@@ -1314,11 +1314,11 @@ namespace Logik
             }
         }
 
-        private void readServiceProviderVorschlagsbuchen(DataTable dt, int strStapelId, int intBelegId)
+        private void readServiceProviderVorschlagsbuchen(DataTable dt, int intStapelId, int intBelegId)
         {
             string cmdInclude;
 
-            cmdInclude = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ServiceProvider><Command><Service Name=\"Vorschlagsbuchen\" Methode=\"GetBelegVerweis\"><ColumnList Name=\"BelegVerweisList\"><Column>StapelId</Column><Column>BelegId</Column><Column>Quellsystem</Column><Column>BelegLink</Column></ColumnList><ParameterList><Parameter Name=\"BelegVerweisParams\"><SetProperty Name=\"StapelId\" Value=\"" + strStapelId.ToString() + "\"/><SetProperty Name=\"BelegId\" Value=\"" + intBelegId.ToString() + "\"/></Parameter></ParameterList></Service></Command></ServiceProvider>";
+            cmdInclude = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ServiceProvider><Command><Service Name=\"Vorschlagsbuchen\" Methode=\"GetBelegVerweis\"><ColumnList Name=\"BelegVerweisList\"><Column>StapelId</Column><Column>BelegId</Column><Column>Quellsystem</Column><Column>BelegLink</Column></ColumnList><ParameterList><Parameter Name=\"BelegVerweisParams\"><SetProperty Name=\"StapelId\" Value=\"" + intStapelId.ToString() + "\"/><SetProperty Name=\"BelegId\" Value=\"" + intBelegId.ToString() + "\"/></Parameter></ParameterList></Service></Command></ServiceProvider>";
 
             execServiceProviderCommand(dt, cmdInclude);
         }
@@ -1338,16 +1338,15 @@ namespace Logik
             
             try
             {
-                int jahr2 = int.Parse(belegJahr);
                 int jahr = int.Parse(belegJahr);
                 
                 List<string> years = new List<string>();
 
                 for (int i = clientListDS.ConsultantClientYearDataTable.Count - 1; i >= 0; i--)
                 {
-                    if (((DataRow)(clientListDS.ConsultantClientYearDataTable[i]))[clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString().Equals(strDatapath))
+                    if (clientListDS.ConsultantClientYearDataTable[i][clientListDS.ConsultantClientYearDataTable.DataPathColumn].ToString().Equals(strDatapath))
                     {
-                        years.Add(((DataRow)(clientListDS.ConsultantClientYearDataTable[i]))[clientListDS.ConsultantClientYearDataTable.FiscalYearColumn].ToString());
+                        years.Add(clientListDS.ConsultantClientYearDataTable[i][clientListDS.ConsultantClientYearDataTable.FiscalYearColumn].ToString());
                     }
                 }
                
