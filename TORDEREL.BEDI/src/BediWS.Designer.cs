@@ -46,4 +46,20 @@ public delegate void getDllVersionCompletedEventHandler(object sender, getDllVer
 [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
 public delegate void getImportProtokollCompletedEventHandler(object sender, getImportProtokollCompletedEventArgs e);
 
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+public delegate void getNichtvorhandeneBelegIdsCompletedEventHandler(object sender, getNichtvorhandeneBelegIdsCompletedEventArgs e);
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+public delegate void getTOBelegTypenCompletedEventHandler(object sender, getTOBelegTypenCompletedEventArgs e);
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+public delegate void getVersionInfoCompletedEventHandler(object sender, getVersionInfoCompletedEventArgs e);
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
+public delegate void setBelegCompletedEventHandler(object sender, setBelegCompletedEventArgs e);
+
 #pragma warning restore 1591

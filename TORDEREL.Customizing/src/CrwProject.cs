@@ -308,7 +308,7 @@ namespace TORDEREL.Customizing
         /// Writes to the same component INI file that the two-argument GetPrivateProfileString
         /// reads.
         /// </summary>
-        public bool WritePrivatePofileString(string sSection, string sKey, string sValue)
+        public bool WritePrivateProfileString(string sSection, string sKey, string sValue)
         {
             return this.WriteProfileString(sSection, sKey, sValue, this._KonfigPfad + this.Komp_ID + ".INI");
         }

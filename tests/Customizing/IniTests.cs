@@ -19,7 +19,7 @@ namespace Tests.Customizing
             string file = p.KonfigPfad + "CRW00082.INI";
             File.Delete(file);
 
-            Assert.True(p.WritePrivatePofileString("Allgemein", "Drucker", "Laser"));
+            Assert.True(p.WritePrivateProfileString("Allgemein", "Drucker", "Laser"));
 
             Assert.True(File.Exists(file));
             Assert.Equal("Laser", p.GetProfileString("Allgemein", "Drucker", "", file));
