@@ -624,7 +624,7 @@ namespace Beleginfo
                                     }
                                     // Clears the fiscal-year lookup state before the next document
                                     // is handled.
-                                    kaReWe.clearWJDictonary();
+                                    kaReWe.clearWJDictionary();
                                     break;
                                 }
                                 catch (OleDbException e)
@@ -638,7 +638,7 @@ namespace Beleginfo
                                         if (notFoundGUIDs.Length > 0) notFoundGUIDs += ";";
                                         notFoundGUIDs += GUIDs[i];
                                         kaReWe.IsCompleted = false;
-                                        kaReWe.clearWJDictonary();
+                                        kaReWe.clearWJDictionary();
                                         break;
                                     }
                                     else if (e.Source.Trim().Equals("CBiConnection::CreateOrdnungsbegriff"))
@@ -662,7 +662,7 @@ namespace Beleginfo
                                             if (notFoundGUIDs.Length > 0) notFoundGUIDs += ";";
                                             notFoundGUIDs += GUIDs[i];
                                             kaReWe.IsCompleted = false;
-                                            kaReWe.clearWJDictonary();
+                                            kaReWe.clearWJDictionary();
                                             break;
                                         }
                                         else {
@@ -1342,7 +1342,7 @@ namespace Beleginfo
                                             break;
                                         }
                                     }
-                                    kaReWe.clearWJDictonary();
+                                    kaReWe.clearWJDictionary();
 
                                     break;
                                 }
@@ -1357,7 +1357,7 @@ namespace Beleginfo
                                 {
                                     appendTrace("Beleg in keinem WJ gefunden", "Info");
                                     kaReWe.IsCompleted = false;
-                                    kaReWe.clearWJDictonary();
+                                    kaReWe.clearWJDictionary();
                                     break;
                                 }
                                 else if (e.Source.Trim().Equals("CBiConnection::CreateOrdnungsbegriff"))
@@ -1412,7 +1412,7 @@ namespace Beleginfo
                                             {
                                                 appendTrace("Beleg in keinem WJ gefunden", "Info");
                                                 kaReWe.IsCompleted = false;
-                                                kaReWe.clearWJDictonary();
+                                                kaReWe.clearWJDictionary();
                                                 break;
                                             }
                                             this.kaReWe.CheckAllWJ = true;

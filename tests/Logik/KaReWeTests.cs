@@ -92,7 +92,7 @@ namespace Tests.Logik
             KaReWe.updateVerwaltITemp(orig.VerwaltI, temp.VerwaltITemp, "P1", "PFAD");
 
             KaReWe k = create();
-            k.clearWJDictonary();
+            k.clearWJDictionary();
             k.IsCompleted = false;
             // 15.03.2023 lies in the fiscal year that began on 01.07.2022.
             Assert.Equal("2022", k.getWJ(temp, "PFAD", "1", "2", "15.03.2023"));

@@ -69,7 +69,7 @@ namespace Logik
         /// </summary>
         private static Dictionary<int, bool> availableWJ = new Dictionary<int, bool>();
         /// <summary>
-        /// Set to true in getWJ once every year in availableWJ has been visited; clearWJDictonary
+        /// Set to true in getWJ once every year in availableWJ has been visited; clearWJDictionary
         /// does not reset it.
         /// </summary>
         private static bool isCompleted = false;
@@ -868,7 +868,7 @@ namespace Logik
         /// Resets the year walk for all instances, because availableWJ is static. isCompleted keeps
         /// its value.
         /// </summary>
-        public void clearWJDictonary()
+        public void clearWJDictionary()
         {
             try
             {
@@ -910,7 +910,7 @@ namespace Logik
                     if (availableWJ.Count < 1)
                     {
                         checkAllWJ = false;
-                        clearWJDictonary();
+                        clearWJDictionary();
                         result = "-1";
                     }
                     else
@@ -936,7 +936,7 @@ namespace Logik
                         if (isCompleted)
                         {
                             checkAllWJ = false;
-                            clearWJDictonary();
+                            clearWJDictionary();
                             result = "-1";
                         }
                     }
