@@ -409,7 +409,7 @@ namespace Logik
         {
             bool result = false;
             string sVorlNr = "";
-            long sEingabesatznr = 0;
+            long lEingabesatznr = 0;
             string sParam = "";
             string sDatenpfadIn = "";
 
@@ -450,7 +450,7 @@ namespace Logik
                                 {
 
                                     sVorlNr = (string)dsTemp.BuchungZusatzinfoTemp[j][dsTemp.BuchungZusatzinfoTemp.VorlNrColumn];
-                                    sEingabesatznr = (long)dsTemp.BuchungZusatzinfoTemp[j][dsTemp.BuchungZusatzinfoTemp.Bs_zlColumn];
+                                    lEingabesatznr = (long)dsTemp.BuchungZusatzinfoTemp[j][dsTemp.BuchungZusatzinfoTemp.Bs_zlColumn];
                                     sParam = dsTemp.BuchungZusatzinfoTemp[j].Parameter;
                                     sDatenpfadIn = dsTemp.BuchungZusatzinfoTemp[j].Datenpfad;
                                     // The DataTable expression needs string literals quoted, so
@@ -461,7 +461,7 @@ namespace Logik
                                     string strFilter = dsTemp.EinzelbuchungTemp.ParameterColumn.ColumnName + "='" +
                                      sParam.Replace("'", "''") + "' AND " + dsTemp.EinzelbuchungTemp.DatenpfadColumn.ColumnName + "='" +
                                      sDatenpfadIn.Replace("'", "''") + "' AND " + dsTemp.EinzelbuchungTemp.VorlNrColumn.ColumnName + "='" + sVorlNr.Replace("'", "''") +
-                                     "' AND " + dsTemp.EinzelbuchungTemp.EingabesatznrColumn.ColumnName + "=" + sEingabesatznr.ToString();
+                                     "' AND " + dsTemp.EinzelbuchungTemp.EingabesatznrColumn.ColumnName + "=" + lEingabesatznr.ToString();
                                     DataRow[] drResult = dsTemp.EinzelbuchungTemp.Select(strFilter);
 
                                     if (drResult != null && drResult.Length != 0)
@@ -680,23 +680,23 @@ namespace Logik
 
                 // The connection string uses the base class Berater, Mandant and Jahr, not the
                 // berater, mandant and jahr properties that switch to the service values.
-                BioleDbConnectionStringBuilder strb2 = new BioleDbConnectionStringBuilder(this.Berater, this.Mandant, this.Jahr, this.ImportPfad, KrDatenbestand.Original);
+                BioleDbConnectionStringBuilder connStrB = new BioleDbConnectionStringBuilder(this.Berater, this.Mandant, this.Jahr, this.ImportPfad, KrDatenbestand.Original);
 
                 // A new instance is fetched only when no connection exists or the key values
                 // changed, so consecutive reads for the same client and year share one connection.
-                if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
+                if (m_Connection == null || !m_Connection.ConnectionString.Equals(connStrB.ToString()))
                 {
-                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(connStrB.ToString());
                    
                 }
 
                 // The generated column list is stripped of this exact substring, so these columns
                 // are not requested and stay empty in the filled table. This works only while they
                 // stay adjacent in this order in the data set definition.
-                OleDbDataAdapter da1 = new OleDbDataAdapter(getQuery(ds.BuchungZusatzinfo).Replace(",StapelId,BelegId,Typ", ""), this.m_Connection);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(getQuery(ds.BuchungZusatzinfo).Replace(",StapelId,BelegId,Typ", ""), this.m_Connection);
 
                 ds.BuchungZusatzinfo.Clear();
-                da1.Fill(ds.BuchungZusatzinfo);
+                dataAdapter.Fill(ds.BuchungZusatzinfo);
                 iRows = ds.BuchungZusatzinfo.Rows.Count;
             }
             catch (Exception err)
@@ -713,19 +713,19 @@ namespace Logik
             {
 
 
-                BioleDbConnectionStringBuilder strb2 = new BioleDbConnectionStringBuilder(this.Berater, this.Mandant, this.Jahr, this.ImportPfad, KrDatenbestand.Original);
+                BioleDbConnectionStringBuilder connStrB = new BioleDbConnectionStringBuilder(this.Berater, this.Mandant, this.Jahr, this.ImportPfad, KrDatenbestand.Original);
 
-                if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
+                if (m_Connection == null || !m_Connection.ConnectionString.Equals(connStrB.ToString()))
                 {
-                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(connStrB.ToString());
                 }
 
                 // Unlike the other reads, this one keeps the original exception instead of
                 // wrapping its text.
-                OleDbDataAdapter da1 = new OleDbDataAdapter(getQuery(ds.MadMpd), this.m_Connection);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(getQuery(ds.MadMpd), this.m_Connection);
 
                 ds.MadMpd.Clear();
-                da1.Fill(ds.MadMpd);
+                dataAdapter.Fill(ds.MadMpd);
                 iRows = ds.MadMpd.Rows.Count;
             }
             catch (Exception ex)
@@ -740,20 +740,20 @@ namespace Logik
             int iRows = 0;
             try
             {
-                BioleDbConnectionStringBuilder strb2 = new BioleDbConnectionStringBuilder(this.Berater, this.Mandant, this.Jahr, this.ImportPfad, KrDatenbestand.Original);
+                BioleDbConnectionStringBuilder connStrB = new BioleDbConnectionStringBuilder(this.Berater, this.Mandant, this.Jahr, this.ImportPfad, KrDatenbestand.Original);
 
-                if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
+                if (m_Connection == null || !m_Connection.ConnectionString.Equals(connStrB.ToString()))
                 {
-                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(connStrB.ToString());
                 }
 
 
                 // Removes three generated columns the same way, and keeps only rows with Satzart 1
                 // through the appended WHERE.
-                OleDbDataAdapter da1 = new OleDbDataAdapter(getQuery(ds.Einzelbuchung).Replace(",StapelId,BelegId,BediStatus", "") + " WHERE Satzart=1", this.m_Connection);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(getQuery(ds.Einzelbuchung).Replace(",StapelId,BelegId,BediStatus", "") + " WHERE Satzart=1", this.m_Connection);
 
                 ds.Einzelbuchung.Clear();
-                da1.Fill(ds.Einzelbuchung);
+                dataAdapter.Fill(ds.Einzelbuchung);
                 iRows = ds.Einzelbuchung.Rows.Count;
             }
             catch (Exception err)
@@ -771,17 +771,17 @@ namespace Logik
             int iRows = 0;
             try
             {
-                BioleDbConnectionStringBuilder strb2 = new BioleDbConnectionStringBuilder(this.Berater, this.Mandant, this.Jahr, this.ImportPfad, KrDatenbestand.Original);
+                BioleDbConnectionStringBuilder connStrB = new BioleDbConnectionStringBuilder(this.Berater, this.Mandant, this.Jahr, this.ImportPfad, KrDatenbestand.Original);
 
-                if (m_Connection == null || !m_Connection.ConnectionString.Equals(strb2.ToString()))
+                if (m_Connection == null || !m_Connection.ConnectionString.Equals(connStrB.ToString()))
                 {
-                    this.m_Connection = BioleDbConnection.getInstance(strb2.ToString());
+                    this.m_Connection = BioleDbConnection.getInstance(connStrB.ToString());
                 }
 
-                OleDbDataAdapter da1 = new OleDbDataAdapter(getQuery(ds.VerwaltI), this.m_Connection);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(getQuery(ds.VerwaltI), this.m_Connection);
 
                 ds.VerwaltI.Clear();
-                da1.Fill(ds.VerwaltI);
+                dataAdapter.Fill(ds.VerwaltI);
                 iRows = ds.VerwaltI.Rows.Count;
 
             }
@@ -890,13 +890,13 @@ namespace Logik
         /// the given date against each year's begin. Any exception is rethrown as a new Exception
         /// with the original text.
         /// </summary>
-        public string getWJ(DataSetKaReWe dsTemp, string sDatenpfad, string _berater, string _mandant, string datum)
+        public string getWJ(DataSetKaReWe dsTemp, string sDatenpfad, string strBerater, string strMandant, string datum)
         {
             string result="";
 
          
             DataSetKaReWe.VerwaltIDataTable dtTemp;
-            Hashtable htWJu = new Hashtable();
+            Hashtable htWJBeginn = new Hashtable();
             try
             {
 
@@ -954,9 +954,9 @@ namespace Logik
                         {
                             if (dsTemp.VerwaltITemp[i].Datenpfad.Equals(sDatenpfad))
                             {
-                                if (dsTemp.VerwaltITemp[i].Bnr.ToString().Equals(_berater))
+                                if (dsTemp.VerwaltITemp[i].Bnr.ToString().Equals(strBerater))
                                 {
-                                    if (dsTemp.VerwaltITemp[i].Mnr.ToString().Equals(_mandant))
+                                    if (dsTemp.VerwaltITemp[i].Mnr.ToString().Equals(strMandant))
                                     {
                                         ds.VerwaltI.AddVerwaltIRow(dsTemp.VerwaltITemp[i].Zmsds_nr,
                                             dsTemp.VerwaltITemp[i].Name, dsTemp.VerwaltITemp[i].Bnr, dsTemp.VerwaltITemp[i].Mnr,
@@ -974,9 +974,9 @@ namespace Logik
 
                         for (int i = 0; i < dtTemp.Count; i++)
                         {
-                            if (dtTemp[i].Bnr.ToString().Equals(_berater))
+                            if (dtTemp[i].Bnr.ToString().Equals(strBerater))
                             {
-                                if (dtTemp[i].Mnr.ToString().Equals(_mandant))
+                                if (dtTemp[i].Mnr.ToString().Equals(strMandant))
                                 {
                                     continue;
                                 }
@@ -1001,9 +1001,9 @@ namespace Logik
                         // Only the first begin date seen for each year is kept.
                         for (int i = 0; i < dtTemp.Count; i++)
                         {
-                            if (!htWJu.Contains(dtTemp[i].Jahr))
+                            if (!htWJBeginn.Contains(dtTemp[i].Jahr))
                             {
-                                htWJu.Add(dtTemp[i].Jahr, dtTemp[i].BeginnWJ);
+                                htWJBeginn.Add(dtTemp[i].Jahr, dtTemp[i].BeginnWJ);
                             }
                         }
                         // The date is parsed with the current culture.
@@ -1012,7 +1012,7 @@ namespace Logik
                         // The date's own calendar year is chosen when that year begins before the
                         // date. For example, 15.03.2023 with a 2023 begin of 01.01.2023 gives
                         // 2023.
-                        if (htWJu.Contains(datTest.Year) && (DateTime)htWJu[datTest.Year] < datTest)
+                        if (htWJBeginn.Contains(datTest.Year) && (DateTime)htWJBeginn[datTest.Year] < datTest)
                         {
                             result = datTest.Year.ToString();
                         }
@@ -1021,7 +1021,7 @@ namespace Logik
                         // same date one year earlier. For example, 15.03.2023 with a 2022 begin of
                         // 01.07.2022, later than 15.03.2022, gives 2022, because the date falls in
                         // that fiscal year.
-                        if (result.Equals("") && htWJu.Contains(datTest.Year - 1) && (DateTime)htWJu[datTest.Year - 1] > datTest.AddYears(-1))
+                        if (result.Equals("") && htWJBeginn.Contains(datTest.Year - 1) && (DateTime)htWJBeginn[datTest.Year - 1] > datTest.AddYears(-1))
                         {
                             result = (datTest.Year - 1).ToString();
                         }
@@ -1129,14 +1129,14 @@ namespace Logik
         /// </summary>
         public void openBRIDALIOConnection(string datapath, string strBerater, string strMandant, string beginnWJ)
         {
-            string cmdInclude = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ServiceProvider><Context><DataPath>" + System.Security.SecurityElement.Escape(datapath) + "</DataPath>"
+            string connectionString = "<?xml version=\"1.0\" encoding=\"utf-8\"?><ServiceProvider><Context><DataPath>" + System.Security.SecurityElement.Escape(datapath) + "</DataPath>"
                            + "<Consultant>" + System.Security.SecurityElement.Escape(strBerater) + "</Consultant><Client>" + System.Security.SecurityElement.Escape(strMandant) + "</Client><WjBegin>" + System.Security.SecurityElement.Escape(beginnWJ) + "</WjBegin></Context></ServiceProvider>";
             try
             {
                 if (bridalioConnection == null)
                 {
                     bridalioConnection = ServiceProviderFactory.GetObject(typeof(IServiceConnection)) as IServiceConnection;
-                    bridalioConnection.Open(cmdInclude);
+                    bridalioConnection.Open(connectionString);
                 }
             }
             catch (Exception err)
@@ -1407,29 +1407,29 @@ namespace Logik
 
                                 // The rows are imported into a separate data set, so the cache
                                 // entry survives the dsLogikSP.Clear of later years.
-                                DataSetServiceProvider dsTemp1 = new DataSetServiceProvider();
+                                DataSetServiceProvider dsYear = new DataSetServiceProvider();
 
                                 foreach (DataSetServiceProvider.PrimanotaRow dr in dsLogikSP.Primanota)
                                 {
-                                    dsTemp1.Primanota.ImportRow(dr);
+                                    dsYear.Primanota.ImportRow(dr);
                                 }
 
                                 foreach (DataSetServiceProvider.VerwaltIRow dr in dsLogikSP.VerwaltI)
                                 {
-                                    dsTemp1.VerwaltI.ImportRow(dr);
+                                    dsYear.VerwaltI.ImportRow(dr);
                                 }
 
                                 foreach (DataSetServiceProvider.BuchungsstapelInfoRow dr in dsLogikSP.BuchungsstapelInfo)
                                 {
-                                    dsTemp1.BuchungsstapelInfo.ImportRow(dr);
+                                    dsYear.BuchungsstapelInfo.ImportRow(dr);
                                 }
 
                                 foreach (DataSetServiceProvider.VorschlagsbuchenRow dr in dsLogikSP.Vorschlagsbuchen)
                                     {
-                                        dsTemp1.Vorschlagsbuchen.ImportRow(dr);
+                                        dsYear.Vorschlagsbuchen.ImportRow(dr);
                                     }
 
-                                    readYears.Add(key, dsTemp1);
+                                    readYears.Add(key, dsYear);
                                 }
 
                         this.createServiceProviderOutput(guid);
@@ -1589,9 +1589,9 @@ namespace Logik
                
                 ds.BuchungOutput.Clear();
 
-                foreach (DataSetServiceProvider.VorschlagsbuchenRow rwMSI in this.dsLogikSP.Vorschlagsbuchen)
+                foreach (DataSetServiceProvider.VorschlagsbuchenRow rwBelegVerweis in this.dsLogikSP.Vorschlagsbuchen)
                 {
-                    if (rwMSI.BelegLink.Equals(strGuid))
+                    if (rwBelegVerweis.BelegLink.Equals(strGuid))
                     {
                         // The Select looks for a Vorlauf value equal to the StapelId of the
                         // previous match, which starts at -1, and a link is processed only when no
@@ -1599,8 +1599,8 @@ namespace Logik
                         if(this.ds.BuchungOutput.Select("Vorlauf='"+stapelId.ToString()+"'").Length==0)
                         {
                             
-                            stapelId = rwMSI.StapelId;
-                            belegId = rwMSI.BelegId;
+                            stapelId = rwBelegVerweis.StapelId;
+                            belegId = rwBelegVerweis.BelegId;
                             foreach (DataSetServiceProvider.PrimanotaRow rw in dsLogikSP.Primanota)
                             {
                                 if (rw.StapelId.Equals(stapelId) && rw.BelegId == belegId)
