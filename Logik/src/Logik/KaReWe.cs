@@ -114,11 +114,11 @@ namespace Logik
         {
             get
             {
-                return KaReWe.isCompleted;
+                return isCompleted;
             }
             set
             {
-                KaReWe.isCompleted = value;
+                isCompleted = value;
             }
         }
 
@@ -139,11 +139,11 @@ namespace Logik
         {
             get
             {
-                return KaReWe.checkLastYear;
+                return checkLastYear;
             }
             set
             {
-                KaReWe.checkLastYear = value;
+                checkLastYear = value;
             }
         }
 
@@ -151,11 +151,11 @@ namespace Logik
         {
             get
             {
-                return KaReWe.checkNextYear;
+                return checkNextYear;
             }
             set
             {
-                KaReWe.checkNextYear = value;
+                checkNextYear = value;
             }
         }
 
