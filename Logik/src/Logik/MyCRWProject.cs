@@ -306,8 +306,8 @@ namespace Logik
                 // another column in exactly this order, e.g. SELECT Id,Art,StapelId,BelegId,Typ
                 // FROM BuchungZusatzinfo becomes SELECT Id,Art FROM BuchungZusatzinfo; those
                 // dataset columns are then not filled by this query.
-                OleDbDataAdapter s_dataAdapter = new OleDbDataAdapter(getQuery(ds.BuchungZusatzinfo).Replace(",StapelId,BelegId,Typ","") + @" WHERE Art = 'D_Beleglink'", m_Connection);
-                s_dataAdapter.Fill(ds.BuchungZusatzinfo);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(getQuery(ds.BuchungZusatzinfo).Replace(",StapelId,BelegId,Typ","") + @" WHERE Art = 'D_Beleglink'", m_Connection);
+                dataAdapter.Fill(ds.BuchungZusatzinfo);
                 iRet = ds.BuchungZusatzinfo.Rows.Count;
 
                 appendTrace("End", "Info");
@@ -348,8 +348,8 @@ namespace Logik
                     m_Connection = BioleDbConnection.getInstance(connStrB.ToString());
                 }
 
-                OleDbDataAdapter s_dataAdapter = new OleDbDataAdapter(getQuery(ds.VerwaltI), m_Connection);
-                s_dataAdapter.Fill(ds.VerwaltI);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(getQuery(ds.VerwaltI), m_Connection);
+                dataAdapter.Fill(ds.VerwaltI);
                 iRet = ds.VerwaltI.Rows.Count;
 
                 appendTrace("End", "Info");
@@ -388,8 +388,8 @@ namespace Logik
                     m_Connection = BioleDbConnection.getInstance(connStrB.ToString());
                 }
 
-                OleDbDataAdapter s_dataAdapter = new OleDbDataAdapter(getQuery(ds.VorlaufBuchung) + @" WHERE Vorlauftyp=1 AND(Buchart=1 OR Buchart=2 OR Buchart=1001)", m_Connection);
-                s_dataAdapter.Fill(ds.VorlaufBuchung);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(getQuery(ds.VorlaufBuchung) + @" WHERE Vorlauftyp=1 AND(Buchart=1 OR Buchart=2 OR Buchart=1001)", m_Connection);
+                dataAdapter.Fill(ds.VorlaufBuchung);
                 iRet = ds.VorlaufBuchung.Rows.Count;
 
                 appendTrace("End", "Info");
@@ -428,8 +428,8 @@ namespace Logik
                     m_Connection = BioleDbConnection.getInstance(connStrB.ToString());
                 }
 
-                OleDbDataAdapter s_dataAdapter = new OleDbDataAdapter(getQuery(ds.Einzelbuchung).Replace(",StapelId,BelegId,BediStatus", "") + @" WHERE Satzart=1", m_Connection);
-                s_dataAdapter.Fill(ds.Einzelbuchung);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(getQuery(ds.Einzelbuchung).Replace(",StapelId,BelegId,BediStatus", "") + @" WHERE Satzart=1", m_Connection);
+                dataAdapter.Fill(ds.Einzelbuchung);
                 iRet = ds.Einzelbuchung.Rows.Count;
 
                 appendTrace("End", "Info");
@@ -467,8 +467,8 @@ namespace Logik
                     m_Connection = BioleDbConnection.getInstance(connStrB.ToString());
                 }
 
-                OleDbDataAdapter s_dataAdapter = new OleDbDataAdapter(getQuery(ds.MadMpd), m_Connection);
-                s_dataAdapter.Fill(ds.MadMpd);
+                OleDbDataAdapter dataAdapter = new OleDbDataAdapter(getQuery(ds.MadMpd), m_Connection);
+                dataAdapter.Fill(ds.MadMpd);
                 iRet = ds.MadMpd.Rows.Count;
 
                 appendTrace("End", "Info");
@@ -615,13 +615,13 @@ namespace Logik
         }
 
         /// <summary>
-        /// strParams is sent, XML-escaped, as the StapelId list property of the request.
+        /// strStapelIds is sent, XML-escaped, as the StapelId list property of the request.
         /// </summary>
-        internal void readServiceProviderPrimanota(System.Data.DataTable dt, string strParams)
+        internal void readServiceProviderPrimanota(System.Data.DataTable dt, string strStapelIds)
         {
             dt.Clear();
 
-            string strCommand = @"<?xml version=""1.0"" encoding=""utf-8""?><ServiceProvider><Command><Service Name=""Primanota"" Methode=""GetList""><ColumnList Name=""PrimanotaList""><Column>StapelId</Column><Column>BelegId</Column><Column>Nr</Column><Column>Waehrung</Column><Column>Umsatz</Column><Column>UmsatzSH</Column><Column>Bu</Column><Column>GegenkontoNr</Column><Column>Belegfeld1</Column><Column>Belegfeld2</Column><Column>Datum</Column><Column>KontoNr</Column><Column>Kost1</Column><Column>Kost2</Column><Column>Menge1Wert</Column><Column>Skonto</Column><Column>Text</Column><Column>EuInformationen</Column><Column>WkzBasis</Column><Column>BasisUmsatz</Column><Column>KursKonto</Column><Column>ZI</Column><Column>HerkunftsKz</Column></ColumnList><ParameterList><Parameter Name=""PrimanotaParams""><ListProperty Name=""StapelId"" Value=""" + SecurityElement.Escape(strParams) + @"""/></Parameter></ParameterList></Service></Command></ServiceProvider>";
+            string strCommand = @"<?xml version=""1.0"" encoding=""utf-8""?><ServiceProvider><Command><Service Name=""Primanota"" Methode=""GetList""><ColumnList Name=""PrimanotaList""><Column>StapelId</Column><Column>BelegId</Column><Column>Nr</Column><Column>Waehrung</Column><Column>Umsatz</Column><Column>UmsatzSH</Column><Column>Bu</Column><Column>GegenkontoNr</Column><Column>Belegfeld1</Column><Column>Belegfeld2</Column><Column>Datum</Column><Column>KontoNr</Column><Column>Kost1</Column><Column>Kost2</Column><Column>Menge1Wert</Column><Column>Skonto</Column><Column>Text</Column><Column>EuInformationen</Column><Column>WkzBasis</Column><Column>BasisUmsatz</Column><Column>KursKonto</Column><Column>ZI</Column><Column>HerkunftsKz</Column></ColumnList><ParameterList><Parameter Name=""PrimanotaParams""><ListProperty Name=""StapelId"" Value=""" + SecurityElement.Escape(strStapelIds) + @"""/></Parameter></ParameterList></Service></Command></ServiceProvider>";
             execServiceProviderCommand(dt, strCommand);
         }
 
