@@ -196,7 +196,7 @@ namespace Logik
                 return this.myCRWProject.isProBestand;
             }
         }
-        #region Vorlaufstaetus
+        #region Vorlaufstatus
         /// <summary>
         /// Gibt den Vorlaufstatus als String für den übergebenen Statuswert zurück.
         /// </summary>
@@ -371,7 +371,7 @@ namespace Logik
                 {
                     vorlNr = (String)dsLogik.BuchungZusatzinfo.Rows[i][dsLogik.BuchungZusatzinfo.VorlNrColumn];
                     bsnr = (long)dsLogik.BuchungZusatzinfo.Rows[i][dsLogik.BuchungZusatzinfo.Bs_zlColumn];
-                    String BuchungZusatinfoString = (String)dsLogik.BuchungZusatzinfo.Rows[i][dsLogik.BuchungZusatzinfo.InfoColumn];
+                    String buchungZusatzinfoString = (String)dsLogik.BuchungZusatzinfo.Rows[i][dsLogik.BuchungZusatzinfo.InfoColumn];
                     stapelId = 0;
                     belegId = 0;
                     // StapelId and BelegId exist on both tables only in the Pro path, where
@@ -881,7 +881,7 @@ namespace Logik
         /// Rebuilds VorlaufBuchung from the batch info rows, storing the numeric batch id as text
         /// in the third column. An exception leaves the rows added so far and is swallowed.
         /// </summary>
-        private void copyProVorlauefe()
+        private void copyProVorlaeufe()
         {
             try
             {
@@ -1106,7 +1106,7 @@ namespace Logik
                     this.myCRWProject.closeBRIDALIOConnection();
                     // Copies the batch list into VorlaufBuchung, the table the UI shows for
                     // selection.
-                    this.copyProVorlauefe();
+                    this.copyProVorlaeufe();
                 }
                 else
                 {
