@@ -16,8 +16,8 @@ namespace Buchungsinfo
 		private System.Windows.Forms.Label labelPW;
 		private System.Windows.Forms.TextBox txtBxUser;
 		private System.Windows.Forms.TextBox txtBxProxy;
-		private System.Windows.Forms.Button button1;
-		private System.Windows.Forms.Button button2;
+		private System.Windows.Forms.Button btnOK;
+		private System.Windows.Forms.Button btnAbbrechen;
 		private System.Windows.Forms.MaskedTextBox txtBxPW;
 
 		private bool canceled;
@@ -61,20 +61,20 @@ namespace Buchungsinfo
 			InitializeComponent();
 		}
 
-		private void button1_Click(object sender, EventArgs e)
+		private void btnOK_Click(object sender, EventArgs e)
 		{
 			this.Close();
 			this.canceled = false;
 		}
 
-		private void button2_Click(object sender, EventArgs e)
+		private void btnAbbrechen_Click(object sender, EventArgs e)
 		{
 			this.Close();
 			this.canceled = true;
 		}
 
 		/// <summary>
-		/// Enter soll auch ausgewertet werden, dass also <see cref="button1_Click"/> aufgerufen wird.
+		/// Enter soll auch ausgewertet werden, dass also <see cref="btnOK_Click"/> aufgerufen wird.
 		/// Um dies zu erreichen, wird die Methode überschrieben
 		/// (<seealso cref="http://stackoverflow.com/questions/469232/way-to-let-enter-enter-your-modal-form-as-return"/>).
 		/// </summary>
@@ -84,7 +84,7 @@ namespace Buchungsinfo
 		protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, System.Windows.Forms.Keys keyData)
 		{
 			if (keyData == Keys.Return) {
-				button1_Click(null, null);
+				btnOK_Click(null, null);
 			}
 
 			return base.ProcessCmdKey(ref msg, keyData);
@@ -118,8 +118,8 @@ namespace Buchungsinfo
             this.txtBxPW = new System.Windows.Forms.MaskedTextBox();
             this.txtBxUser = new System.Windows.Forms.TextBox();
             this.txtBxProxy = new System.Windows.Forms.TextBox();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.btnAbbrechen = new System.Windows.Forms.Button();
             this.tableLayoutPanel1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -199,33 +199,33 @@ namespace Buchungsinfo
             this.txtBxProxy.TabIndex = 1;
             this.txtBxProxy.TabStop = false;
             // 
-            // button1
+            // btnOK
             // 
-            this.button1.Location = new System.Drawing.Point(161, 94);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 2;
-            this.button1.Text = "OK";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnOK.Location = new System.Drawing.Point(161, 94);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(75, 23);
+            this.btnOK.TabIndex = 2;
+            this.btnOK.Text = "OK";
+            this.btnOK.UseVisualStyleBackColor = true;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
-            // button2
+            // btnAbbrechen
             // 
-            this.button2.Location = new System.Drawing.Point(255, 94);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(75, 23);
-            this.button2.TabIndex = 3;
-            this.button2.Text = "Abbrechen";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.btnAbbrechen.Location = new System.Drawing.Point(255, 94);
+            this.btnAbbrechen.Name = "btnAbbrechen";
+            this.btnAbbrechen.Size = new System.Drawing.Size(75, 23);
+            this.btnAbbrechen.TabIndex = 3;
+            this.btnAbbrechen.Text = "Abbrechen";
+            this.btnAbbrechen.UseVisualStyleBackColor = true;
+            this.btnAbbrechen.Click += new System.EventHandler(this.btnAbbrechen_Click);
             // 
             // ProxyInfo
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(336, 124);
-            this.Controls.Add(this.button2);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnAbbrechen);
+            this.Controls.Add(this.btnOK);
             this.Controls.Add(this.tableLayoutPanel1);
             this.Name = "ProxyInfo";
             this.Text = "ProxyInfo";

@@ -325,7 +325,7 @@ namespace Tests.Buchungsinfo
             {
                 Ui.Run(start, vorlaeufe,
                     f => f is ProxyInfo && (Ui.Find<TextBox>(f, "txtBxUser").Text = "benutzer") != null
-                        && (Ui.Find<MaskedTextBox>(f, "txtBxPW").Text = "geheim") != null && Ui.Click(f, "button1"),
+                        && (Ui.Find<MaskedTextBox>(f, "txtBxPW").Text = "geheim") != null && Ui.Click(f, "btnOK"),
                     hinweis,
                     f => f is FormBuchungen && Ui.Close(f),
                     f => f is FormVorlaeufe && Ui.Close(f));
