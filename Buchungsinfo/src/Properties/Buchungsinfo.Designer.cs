@@ -19,44 +19,44 @@ namespace Buchungsinfo.Properties {
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		internal static ResourceManager ResourceManager {
 			get {
-				if (object.ReferenceEquals(Buchungsinfo.Properties.Resources.resourceMan, null)) {
-					Buchungsinfo.Properties.Resources.resourceMan = new ResourceManager("Buchungsinfo.Properties.Resources", typeof(Buchungsinfo.Properties.Resources).Assembly);
+				if (object.ReferenceEquals(resourceMan, null)) {
+					resourceMan = new ResourceManager("Buchungsinfo.Properties.Resources", typeof(Resources).Assembly);
 				}
-				return Buchungsinfo.Properties.Resources.resourceMan;
+				return resourceMan;
 			}
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		internal static CultureInfo Culture {
 			get {
-				return Buchungsinfo.Properties.Resources.resourceCulture;
+				return resourceCulture;
 			}
 			set {
-				Buchungsinfo.Properties.Resources.resourceCulture = value;
+				resourceCulture = value;
 			}
 		}
 
 		internal static Bitmap DfueZeiten {
 			get {
-				return (Bitmap)Buchungsinfo.Properties.Resources.ResourceManager.GetObject("DfueZeiten", Buchungsinfo.Properties.Resources.resourceCulture);
+				return (Bitmap)ResourceManager.GetObject("DfueZeiten", resourceCulture);
 			}
 		}
 
 		internal static Icon BRIDALIO {
 			get {
-				return (Icon)Buchungsinfo.Properties.Resources.ResourceManager.GetObject("BRIDALIO", Buchungsinfo.Properties.Resources.resourceCulture);
+				return (Icon)ResourceManager.GetObject("BRIDALIO", resourceCulture);
 			}
 		}
 
 		internal static Bitmap MessageBoxInfo {
 			get {
-				return (Bitmap)Buchungsinfo.Properties.Resources.ResourceManager.GetObject("MessageBoxInfo", Buchungsinfo.Properties.Resources.resourceCulture);
+				return (Bitmap)ResourceManager.GetObject("MessageBoxInfo", resourceCulture);
 			}
 		}
 
 		internal static Bitmap MessageBoxQuestion {
 			get {
-				return (Bitmap)Buchungsinfo.Properties.Resources.ResourceManager.GetObject("MessageBoxQuestion", Buchungsinfo.Properties.Resources.resourceCulture);
+				return (Bitmap)ResourceManager.GetObject("MessageBoxQuestion", resourceCulture);
 			}
 		}
 
@@ -69,7 +69,7 @@ namespace Buchungsinfo.Properties {
 
 		public static Settings Default {
 			get {
-				return Settings.defaultInstance;
+				return defaultInstance;
 			}
 		}
 
