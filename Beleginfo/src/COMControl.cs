@@ -400,29 +400,29 @@ namespace Beleginfo
             string teil = null,
                 version = null;
 
-            foreach (string tmp in System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString().Split('.'))
+            foreach (string zahl in System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString().Split('.'))
             {
                 if (i != 1)
                 {
-                    if (tmp.Length == 1)
+                    if (zahl.Length == 1)
                     {
-                        teil = "00" + tmp;
+                        teil = "00" + zahl;
                         i++;
                     }
-                    if (tmp.Length == 2)
+                    if (zahl.Length == 2)
                     {
-                        teil = "0" + tmp;
+                        teil = "0" + zahl;
                         i++;
                     }
-                    if (tmp.Length > 2)
+                    if (zahl.Length > 2)
                     {
-                        teil = tmp;
+                        teil = zahl;
                         i++;
                     }
                 }
                 else
                 {
-                    version = tmp;
+                    version = zahl;
                     i++;
                 }
 
@@ -742,7 +742,7 @@ namespace Beleginfo
             string[] GUIDs = guids.Split(';');
             string[] Dates = dates.Split(';');
             string jahr = "";
-            bool IsNormalBtrNr = true;
+            bool readServiceProviderAgain = true;
             // Matches the 8-4-4-4-12 hexadecimal GUID layout anywhere in the entry. Entries that
             // do not match are skipped and never reported as not found.
             string strRegExGUID = "[0-9A-Fa-f]{8,8}\\-[0-9A-Fa-f]{4,4}\\-[0-9A-Fa-f]{4,4}\\-[0-9A-Fa-f]{4,4}\\-[0-9A-Fa-f]{12,12}";
@@ -769,7 +769,7 @@ namespace Beleginfo
                         if (Regex.IsMatch(GUIDs[i], strRegExGUID))
                         {
                             appendTrace("Guid: " + GUIDs[i] + ", Datum: " + Dates[i], "Info");
-                            // IsNormalBtrNr is true for the first ID and whenever the year differs
+                            // readServiceProviderAgain is true for the first ID and whenever the year differs
                             // from the previous ID, and false while consecutive IDs share a year.
                             // Example for dates in 2020, 2020, 2021: true, false, true.
                             if (DateTime.Parse(Dates[i]).Year.ToString() != jahr)
@@ -778,12 +778,12 @@ namespace Beleginfo
                                 appendTrace("Jahr: " + jahr, "Info");
                                 if (i > 0)
                                 {
-                                    IsNormalBtrNr = true;
+                                    readServiceProviderAgain = true;
                                 }
                             }
                             else
                             {
-                                IsNormalBtrNr = false;
+                                readServiceProviderAgain = false;
                                 jahr = DateTime.Parse(Dates[i]).Year.ToString();
                             }
 
@@ -794,14 +794,14 @@ namespace Beleginfo
                                 GUIDs[i],
                                 jahr,
                                 clientListDataSet,
-                                IsNormalBtrNr);
+                                readServiceProviderAgain);
 
 
                             if (kaReWe.dataSetKaReWe.BuchungOutput.Count == 0)
                             {
                                 if (notFoundGUIDs.Length > 0) notFoundGUIDs += ";";
                                 // Clearing jahr makes the next ID count as a year change, so it is
-                                // read with IsNormalBtrNr true again.
+                                // read with readServiceProviderAgain true again.
                                 jahr = "";
                                 notFoundGUIDs += GUIDs[i];
 
