@@ -1701,7 +1701,7 @@ namespace Beleginfo
             // becomes "0", because TryParse sets its out value to 0 on failure.
             set
             {
-                Int32 result = -1;
+                Int32 result;
                 Int32.TryParse(value, out result);
                 _berater = result.ToString();
                 appendTrace("Mandant: " + _berater, "Info");
@@ -1719,7 +1719,7 @@ namespace Beleginfo
             // Normalised the same way as Berater, so Mandant is always a plain integer string.
             set
             {
-                Int32 result = -1;
+                Int32 result;
                 Int32.TryParse(value, out result);
                 _mandant = result.ToString();
                 appendTrace("Mandant: " + _mandant, "Info");
@@ -1821,7 +1821,6 @@ namespace Beleginfo
                     }
                     // Resets the shared year cache of KaReWe, so the next call starts without
                     // cached years.
-                    KaReWe.readYears = null;
                     KaReWe.readYears = new Dictionary<string, Logik.DataSetServiceProvider>();
                 }
                 else
