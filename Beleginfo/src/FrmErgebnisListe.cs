@@ -169,7 +169,7 @@ namespace Beleginfo
         {
             bool bResult = false;
 
-            string sTemp = "";
+            string sToolTip = "";
 
             try
             {
@@ -188,9 +188,9 @@ namespace Beleginfo
                 tbID.Text = beleg.guid;
                 // The ID tooltip carries only the date, because the ID itself is already in the
                 // text box.
-                sTemp = sTemp + "Datum: " + beleg.datum;
-                toolTipID.SetToolTip(lbID, sTemp);
-                toolTipID.SetToolTip(tbID, sTemp);
+                sToolTip = sToolTip + "Datum: " + beleg.datum;
+                toolTipID.SetToolTip(lbID, sToolTip);
+                toolTipID.SetToolTip(tbID, sToolTip);
 
                 // Vorheriger Beleg
                 btnPrev.Enabled = false;
@@ -200,9 +200,9 @@ namespace Beleginfo
                 {
                     btnPrev.Enabled = true;
                     // Tooltip
-                    sTemp = "ID: " + previousBeleg.guid;
-                    sTemp = sTemp + "\nDatum: " + previousBeleg.datum;
-                    this.toolTipPrevious.SetToolTip(this.btnPrev, sTemp);
+                    sToolTip = "ID: " + previousBeleg.guid;
+                    sToolTip = sToolTip + "\nDatum: " + previousBeleg.datum;
+                    this.toolTipPrevious.SetToolTip(this.btnPrev, sToolTip);
                 }
 
                 // Nächster Beleg
@@ -211,9 +211,9 @@ namespace Beleginfo
                 {
                     btnNext.Enabled = true;
                     // Tooltip
-                    sTemp = "ID: " + nextBeleg.guid;
-                    sTemp = sTemp + "\nDatum: " + nextBeleg.datum;
-                    this.toolTipNext.SetToolTip(this.btnNext, sTemp);
+                    sToolTip = "ID: " + nextBeleg.guid;
+                    sToolTip = sToolTip + "\nDatum: " + nextBeleg.datum;
+                    this.toolTipNext.SetToolTip(this.btnNext, sToolTip);
                 }
 
                 // Fokus auf next-Button gesetzt
@@ -298,20 +298,20 @@ namespace Beleginfo
         {
             for (int j = 0; j < dgv.Rows.Count; j++)
             {
-                string sTemp = dgv.Rows[j].Cells["BediStatus"].Value.ToString();
-                if ((sTemp != null) && sTemp.Equals("UNGEBUCHT", StringComparison.CurrentCultureIgnoreCase))
+                string sBediStatus = dgv.Rows[j].Cells["BediStatus"].Value.ToString();
+                if ((sBediStatus != null) && sBediStatus.Equals("UNGEBUCHT", StringComparison.CurrentCultureIgnoreCase))
                 {
                     // The target column is chosen by position; with 12 columns, for example, the
                     // label goes into index 11.
                     dgv.Rows[j].Cells[dgv.Columns.Count - 1].Value = "Ohne Gebucht-Kennzeichen";
                 }
-                sTemp = dgv.Rows[j].Cells["BediStatus"].Value.ToString();
-                if ((sTemp != null) && sTemp.Equals("PAPIERKORB", StringComparison.CurrentCultureIgnoreCase))
+                sBediStatus = dgv.Rows[j].Cells["BediStatus"].Value.ToString();
+                if ((sBediStatus != null) && sBediStatus.Equals("PAPIERKORB", StringComparison.CurrentCultureIgnoreCase))
                 {
                     dgv.Rows[j].Cells[dgv.Columns.Count - 1].Value = "Papierkorb";
                 }
-                sTemp = dgv.Rows[j].Cells["BediStatus"].Value.ToString();
-                if ((sTemp != null) && sTemp.Equals("GELOESCHT", StringComparison.CurrentCultureIgnoreCase))
+                sBediStatus = dgv.Rows[j].Cells["BediStatus"].Value.ToString();
+                if ((sBediStatus != null) && sBediStatus.Equals("GELOESCHT", StringComparison.CurrentCultureIgnoreCase))
                 {
                     dgv.Rows[j].Cells[dgv.Columns.Count - 1].Value = "gelöscht";
                 }
@@ -567,23 +567,23 @@ namespace Beleginfo
 
                         // Fetches the sheet named "Tabelle1" from the new workbook; if no sheet
                         // has that name, the call throws and the export stops without a message.
-                        object excelWorksheets = excelWorkbook.GetType().InvokeMember("Sheets",
+                        object excelWorksheet = excelWorkbook.GetType().InvokeMember("Sheets",
                                                             System.Reflection.BindingFlags.GetProperty,
                                                             null, excelWorkbook, new object[] { "Tabelle1" });
 
 
-                        object excelCells = excelWorksheets.GetType().InvokeMember("Range",
+                        object excelCells = excelWorksheet.GetType().InvokeMember("Range",
                                                       System.Reflection.BindingFlags.GetProperty,
-                                                      null, excelWorksheets, new object[] { "A1" });
+                                                      null, excelWorksheet, new object[] { "A1" });
 
 
                         // The grid goes in as tab-separated text through the clipboard and is
                         // pasted at A1, so Excel splits it into cells. This replaces whatever the
                         // clipboard held, and the clipboard is emptied afterwards.
                         Clipboard.SetText(DGVToString(dgv));
-                        excelWorksheets.GetType().InvokeMember("Paste",
+                        excelWorksheet.GetType().InvokeMember("Paste",
                                                   System.Reflection.BindingFlags.InvokeMethod,
-                                                  null, excelWorksheets, new object[] { excelCells });
+                                                  null, excelWorksheet, new object[] { excelCells });
 
                         Clipboard.Clear();
 
@@ -594,7 +594,7 @@ namespace Beleginfo
                                                          null, officeApp, new object[] { true });
 
                         excelCells = null;
-                        excelWorksheets = null;
+                        excelWorksheet = null;
                         excelWorkbook = null;
                         excelWorkbooks = null;
                         officeApp = null;
