@@ -95,7 +95,7 @@ namespace Beleginfo
             }
 
             msgBox = MessageBoxExManager.CreateMessageBox("");
-            msgBox.Caption = "Buchungssatz-Anzeige V.1.5";
+            msgBox.Caption = COMControl.KOMP_NAME + " " + COMControl.KOMP_VERSION;
             msgBox.StartPosition = FormStartPosition.CenterParent;
             msgBox.AddButton(MessageBoxExButtons.OK);
             msgBox.Icon = MessageBoxExIcon.Information;
