@@ -488,18 +488,18 @@ namespace Buchungsinfo
         /// Die Column-Nam der dtBuchungen muessen mit dem Header-Text damit uebereinstimmen. Fuer Monat=Monat, etc.pp.
         /// Die Zuweisung ist nur korrekt, wenn auch alle Spalten der Belegpruefung unveraendert verfuegbar sind.</para>
         /// </summary>
-        /// <param name="dv">DataView in form of an DataGridView that needs an pretty renaming of its columns/header-texts</param>
-        private void AdaptHeadlines(DataGridView dv)
+        /// <param name="dgv">DataView in form of an DataGridView that needs an pretty renaming of its columns/header-texts</param>
+        private void AdaptHeadlines(DataGridView dgv)
         {
             // Captions are copied by position, not by name. They only line up when the grid has
             // exactly as many columns as dtBuchungen in the same order. Otherwise nothing is
             // changed apart from the refresh.
-            if (dv.Columns.Count == konsistenzpruefung.dtBuchungen.Columns.Count)
+            if (dgv.Columns.Count == konsistenzpruefung.dtBuchungen.Columns.Count)
             {
-                for (int i = 0; i < dv.Columns.Count; i++)
+                for (int i = 0; i < dgv.Columns.Count; i++)
                 {
-                    dv.Columns[i].HeaderText = konsistenzpruefung.dtBuchungen.Columns[i].Caption;
-                    dv.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    dgv.Columns[i].HeaderText = konsistenzpruefung.dtBuchungen.Columns[i].Caption;
+                    dgv.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
 
                     // Everything is right-aligned first. Decimal columns then get grouping and two
                     // decimals, e.g. 1234.5 shows as 1,234.50 with the current culture's
@@ -507,29 +507,29 @@ namespace Buchungsinfo
                     // dots, centred.
                     if (typeof(decimal) == konsistenzpruefung.dtBuchungen.Columns[i].DataType)
                     {
-                        dv.Columns[i].DefaultCellStyle.Format = "#,###,##0.00";
+                        dgv.Columns[i].DefaultCellStyle.Format = "#,###,##0.00";
                     }
                     else if (typeof(DateTime) == konsistenzpruefung.dtBuchungen.Columns[i].DataType)
                     {
-                        dv.Columns[i].DefaultCellStyle.Format = "dd.MM.";
-                        dv.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                        dgv.Columns[i].DefaultCellStyle.Format = "dd.MM.";
+                        dgv.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     }
-                    else if (dv.Columns[i].HeaderText.Equals("Buchungstext") ||
-                        dv.Columns[i].HeaderText.Equals("Stapel") ||
-                        dv.Columns[i].HeaderText.Equals("ZI") ||
-                        dv.Columns[i].HeaderText.Equals("HK") ||
-                        dv.Columns[i].HeaderText.Equals("Belegsystem"))
+                    else if (dgv.Columns[i].HeaderText.Equals("Buchungstext") ||
+                        dgv.Columns[i].HeaderText.Equals("Stapel") ||
+                        dgv.Columns[i].HeaderText.Equals("ZI") ||
+                        dgv.Columns[i].HeaderText.Equals("HK") ||
+                        dgv.Columns[i].HeaderText.Equals("Belegsystem"))
                     {
                         // These text columns are matched by the caption just assigned above and
                         // are left-aligned. This applies only to columns that are neither decimal
                         // nor date.
-                        dv.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
+                        dgv.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
                     }
                 }
 
 
             }
-            dv.Refresh();
+            dgv.Refresh();
         }
 
         /// <summary>
@@ -821,18 +821,18 @@ namespace Buchungsinfo
         {
             // The dialog only allows the whole document and no file output. Landscape is preset
             // before the dialog opens, so the user sees it as the default.
-            PrintDialog MyPrintDialog = new PrintDialog();
-            MyPrintDialog.AllowCurrentPage = false;
-            MyPrintDialog.AllowPrintToFile = false;
-            MyPrintDialog.AllowSelection = false;
-            MyPrintDialog.AllowSomePages = false;
-            MyPrintDialog.PrintToFile = false;
-            MyPrintDialog.ShowHelp = false;
-            MyPrintDialog.ShowNetwork = false;
+            PrintDialog printDialog = new PrintDialog();
+            printDialog.AllowCurrentPage = false;
+            printDialog.AllowPrintToFile = false;
+            printDialog.AllowSelection = false;
+            printDialog.AllowSomePages = false;
+            printDialog.PrintToFile = false;
+            printDialog.ShowHelp = false;
+            printDialog.ShowNetwork = false;
 
-            MyPrintDialog.PrinterSettings.DefaultPageSettings.Landscape = true;
+            printDialog.PrinterSettings.DefaultPageSettings.Landscape = true;
 
-            if (MyPrintDialog.ShowDialog() != DialogResult.OK)
+            if (printDialog.ShowDialog() != DialogResult.OK)
                 return false;
 
             // The quoted part of the format string is literal text and only yyyy_MM_dd is replaced
@@ -841,8 +841,8 @@ namespace Buchungsinfo
             printDocument.DocumentName = DateTime.Today.ToString("'Belegpruefung_" + konsistenzpruefung.berater.ToString() +
                 "_" + konsistenzpruefung.mandant.ToString() + "_" + konsistenzpruefung.jahr.ToString() + "__'yyyy_MM_dd");
 
-            printDocument.PrinterSettings = MyPrintDialog.PrinterSettings;
-            printDocument.DefaultPageSettings = MyPrintDialog.PrinterSettings.DefaultPageSettings;
+            printDocument.PrinterSettings = printDialog.PrinterSettings;
+            printDocument.DefaultPageSettings = printDialog.PrinterSettings.DefaultPageSettings;
             // Margins are in hundredths of an inch, so 40 gives 0.4 inch on every side.
             printDocument.DefaultPageSettings.Margins = new System.Drawing.Printing.Margins(40, 40, 40, 40);
 
