@@ -968,9 +968,7 @@ namespace Buchungsinfo
                 return;
 
             //Otherwise it's saftely for printing.
-            bool more = dataGridViewPrinter.DrawDataGridView(e.Graphics);
-
-            if (more == true)
+            if (dataGridViewPrinter.DrawDataGridView(e.Graphics))
                 e.HasMorePages = true;
         }
 
