@@ -151,7 +151,7 @@ namespace TORDEREL.Customizing
                                    "BasisComponentID", BindingFlags.GetProperty, null, instanceKrwInfo, null);
 
                     // AppInfoClass.Anwendung
-                    appInfoType.InvokeMember("Anwendung", System.Reflection.BindingFlags.SetProperty, null, instanceAppInfo, new Object[] { krwApplication });
+                    appInfoType.InvokeMember("Anwendung", BindingFlags.SetProperty, null, instanceAppInfo, new Object[] { krwApplication });
 
                     // AppInfoClass.ComponentID
                     appInfoType.InvokeMember("ComponentID", BindingFlags.SetProperty, null, instanceAppInfo, new Object[] { sComp });
@@ -170,12 +170,12 @@ namespace TORDEREL.Customizing
 
                     // OBKontextClass
                     dtype = dllAssembly.GetType("TORDEREL.KRDZS.Interop.DVREWEDZSKONTEXTSRV024.OBKontextClass");
-                    Object instanceObKontext = dtype.InvokeMember("OBKontextClass", constructorFlags | System.Reflection.BindingFlags.CreateInstance, null, null, null);
+                    Object instanceObKontext = dtype.InvokeMember("OBKontextClass", constructorFlags | BindingFlags.CreateInstance, null, null, null);
 
                     // Passes the run's advisor, client and year as uint together with the AppInfo
                     // object and the trimmed import path; the remaining arguments are fixed zeros
                     // and nulls.
-                    dtype.InvokeMember("CreateKrwBMJ", System.Reflection.BindingFlags.InvokeMethod, null, instanceObKontext, new Object[] { 0u, instanceAppInfo, importPath, null, null, (uint)this._Berater, (uint)this._Mandant, (uint)this._Jahr, 0L });
+                    dtype.InvokeMember("CreateKrwBMJ", BindingFlags.InvokeMethod, null, instanceObKontext, new Object[] { 0u, instanceAppInfo, importPath, null, null, (uint)this._Berater, (uint)this._Mandant, (uint)this._Jahr, 0L });
 
                     this._ObPfad = (string)dtype.InvokeMember(
                         "OBPath", BindingFlags.GetProperty, null, instanceObKontext, null);
@@ -291,8 +291,8 @@ namespace TORDEREL.Customizing
         public DialogResult MessageBox(IWin32Window owner, string text)
         {
             // Every overload builds its caption from Komp_Name and the same fixed suffix.
-            string sText = this.Komp_Name() + " V.1.2";
-            return  System.Windows.Forms.MessageBox.Show(owner, text, sText, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            string sCaption = this.Komp_Name() + " V.1.2";
+            return  System.Windows.Forms.MessageBox.Show(owner, text, sCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
         public DialogResult MessageBox(string sText, MessageBoxButtons inButtons, MessageBoxIcon inIcon)
         {
