@@ -17,8 +17,8 @@ namespace TORDEREL.Customizing
         /// Maps a DataTable column name to the expression selected in its place; lookups compare
         /// keys case-sensitively.
         /// </summary>
-        protected Hashtable m_FieldTranslater;
-        protected Hashtable m_TableNameTranslater;
+        protected Hashtable m_FieldTranslator;
+        protected Hashtable m_TableNameTranslator;
         protected Hashtable m_Filter;
 
         public CrwDataTable(string inTableName)
@@ -29,8 +29,8 @@ namespace TORDEREL.Customizing
             {
                 throw new NullReferenceException();
             }
-            this.m_FieldTranslater = new Hashtable();
-            this.m_TableNameTranslater = new Hashtable();
+            this.m_FieldTranslator = new Hashtable();
+            this.m_TableNameTranslator = new Hashtable();
             this.m_Filter = new Hashtable();
         }
 
@@ -45,11 +45,11 @@ namespace TORDEREL.Customizing
             // gives SELECT * FROM Kunde.
             if (this.Columns.Count > 0)
             {
-                sql.Append(this.translaterString(this.m_FieldTranslater, this.Columns[0].ColumnName));
+                sql.Append(this.translateString(this.m_FieldTranslator, this.Columns[0].ColumnName));
                 for (int i = 1; i < this.Columns.Count; i++)
                 {
                     sql.Append(", ");
-                    sql.Append(this.translaterString(this.m_FieldTranslater, this.Columns[i].ColumnName));
+                    sql.Append(this.translateString(this.m_FieldTranslator, this.Columns[i].ColumnName));
                 }
             }
             else
@@ -57,11 +57,11 @@ namespace TORDEREL.Customizing
                 sql.Append("*");
             }
             sql.Append(" FROM ");
-            sql.Append(this.translaterString(this.m_TableNameTranslater, this.TableName));
+            sql.Append(this.translateString(this.m_TableNameTranslator, this.TableName));
             return sql.ToString();
         }
 
-        protected string translaterString(Hashtable translateTo, string inName)
+        protected string translateString(Hashtable translateTo, string inName)
         {
             string str;
             if (translateTo.ContainsKey(inName))

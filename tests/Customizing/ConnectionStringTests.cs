@@ -57,8 +57,8 @@ namespace Tests.Customizing
                 Columns.Add("Name");
                 if (translate)
                 {
-                    m_FieldTranslater["Nr"] = "K_NR";
-                    m_TableNameTranslater["Kunde"] = "KUNDEN";
+                    m_FieldTranslator["Nr"] = "K_NR";
+                    m_TableNameTranslator["Kunde"] = "KUNDEN";
                 }
             }
         }
