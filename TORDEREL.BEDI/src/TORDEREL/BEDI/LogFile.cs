@@ -10,12 +10,12 @@ namespace TORDEREL.BEDI {
         private static readonly ILogger logger;
         private static readonly LogFile m_instance = new LogFile();
         static LogFile() {
-            logger = LogFile.GetLogWriter();
+            logger = GetLogWriter();
         }
 
         LogFile() { }
         public static ILogger getLogger() {
-            return LogFile.logger;
+            return logger;
         }
 
         public static LogFile instance {

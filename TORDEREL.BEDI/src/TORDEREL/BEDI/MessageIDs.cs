@@ -33,7 +33,7 @@ namespace TORDEREL.BEDI {
         public static String IoNoDir { get { return "Fehler beim Zugriff auf das Verzeichnis: "; } }
         // BB
         public static String ReadCookies { get { return "Fehler beim Lesen der Cookie!"; } }
-        public static String NoAccessSchedular { get { return "Kein Zugriff auf die Geplanten Tasks!"; } }
+        public static String NoAccessScheduler { get { return "Kein Zugriff auf die Geplanten Tasks!"; } }
         /// <summary>
         /// Tells the user that a file name with three underscores must start with the adviser
         /// number and then the client number, matching the folder's configuration.

@@ -123,7 +123,7 @@ namespace TORDEREL.BEDI.Logging {
         }
         public bool Enabled {
             get {
-                return this.m_iLevel > 0;
+                return this.m_iLevel > (int)LevTypes.Off;
             }
         }
         public Int32 DefaultTraceLevel {
